@@ -1,0 +1,17 @@
+using System ;
+
+/// <summary>
+/// T needs a parameterless constructor. It is created on the first read of Instance, one per T.
+/// </summary>
+public abstract class CSharpSingletion <T> where T :new() {  
+	private static T instance;
+	protected CSharpSingletion() { }  
+	public static T Instance {    
+		get {      
+			if (CSharpSingletion<T>.instance == null) {
+				CSharpSingletion<T>.instance = Activator.CreateInstance<T>();
+			}      
+			return CSharpSingletion<T>.instance;
+		}   
+	}
+}
