@@ -1,0 +1,2 @@
+// Placeholder until the engine stand-in lands.
+namespace UnityEngine { }
