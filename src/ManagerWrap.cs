@@ -1,6 +1,7 @@
 using System;
 using LuaInterface;
 using UnityEngine;
+using LuaFramework;
 
 public class ManagerWrap
 {

@@ -1,0 +1,9 @@
+namespace LuaFramework
+{
+    public class AppConst
+    {
+        public static string SocketAddress = string.Empty;
+        public static int SocketPort = 0;
+        public static string DeviceID = string.Empty;
+    }
+}
