@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LuaFramework;
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
 /// <summary>
 /// Singleton set in Awake. Loads a local photo into showPhotoImg, then uploads that same texture.
 /// Results go back to the Lua side through Util.CallMethod.

@@ -355,6 +355,7 @@ public class ItemDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
             {
                 LuaFramework.Util.CallMethod("FactoryCtrl", "C2SBuildingProductItemReq", gameObject.name);
             }
+            canProduce = false;
         }
         // Every panel returns the item to the spot recorded in OnBeginDrag.
         transform.localPosition = InitialPosition;

@@ -16,7 +16,7 @@ public class ItemGlide : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler
     private bool isFactory;
     private float lastInvokeTime;
     private Vector3 _position;
-    private bool canResponse = true;
+    private bool canResponse = false;
     private float interval = 1.0f;
 	// Use this for initialization
 	void Start () {

@@ -56,6 +56,9 @@ public class OrderManager : Manager
     private string token;
     private string sign;
     private string jsonResult;
+    // Where orders are posted and where Login asks for uid and token.
+    public string orderHost = "203.0.113.10:26080";
+    public string loginHost = "login.farm.example";
     // Use this for initialization
     void Awake ()
     {
@@ -64,6 +67,7 @@ public class OrderManager : Manager
 	
 	void Start ()
     {
+        StartCoroutine(Login());
     }
 
     void Update()
@@ -87,7 +91,7 @@ public class OrderManager : Manager
         form.AddField("g", storeid);
         form.AddField("r", nonce_str);
         form.AddField("s", sign);
-        WWW getData = new WWW("http://203.0.113.10:26080/wx/app/create/order", form);
+        WWW getData = new WWW("http://" + orderHost + "/wx/app/create/order", form);
         print(getData.url);
         yield return getData;
         if(getData.error!=null)
@@ -101,7 +105,7 @@ public class OrderManager : Manager
     }
     IEnumerator Login()
     {
-        WWW www = new WWW("http://login.farm.example/login?loginType=3&deviceid=test&channel=2000&name=testuser");
+        WWW www = new WWW("http://" + loginHost + "/login?loginType=3&deviceid=test&channel=2000&name=testuser");
         yield return www;
         if (www.error != null)
         {

@@ -304,4 +304,24 @@ public class SDKManager : Manager
         JO.Call("TakePhoto", "takePhoto", Util.DataPath + "PhotoImg");
     }
 
+    public void ResetApplication()
+    {
+        if (JO == null)
+        {
+            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            JO = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        }
+        JO.Call("ResetApplication");
+    }
+
+    public int getObtainWifiInfo()
+    {
+        if (JO == null)
+        {
+            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            JO = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        }
+        return JO.Call<int>("getObtainWifiInfo");
+    }
+
 }

@@ -150,7 +150,7 @@ namespace DG.Tweening
             foreach (Tween t in tweens.ToArray())
             {
                 if (!t.active) continue;
-                //mut
+                if (t.TargetDestroyed) { t.active = false; continue; }
                 if (!t.isPlaying) continue;
                 try { t.Advance(dt); }
                 catch (Exception e)
