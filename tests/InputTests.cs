@@ -42,6 +42,7 @@ setmetatable(_G, {__index = function(_, ctrl)
 
     public void Dispose()
     {
+        Assert.Empty(EngineHost.Exceptions);
         EngineHost.Reset();
     }
 
