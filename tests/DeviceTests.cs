@@ -32,6 +32,8 @@ function PlayerInfoMisCtrl.UploadFinishPNG(i, url) put('done=' .. i .. ' ' .. ur
 function PlayerInfoMisCtrl.UploadPNG() put('retry') end
 ";
 
+    // Frames give pending requests real time; with nothing pending they pass at once.
+    const float Net = 5f;
     readonly List<string> logs = new List<string>();
     readonly string oldDataPath = Environment.GetEnvironmentVariable("FARM_DATA_PATH");
     readonly string dataPath = Path.Combine(Path.GetTempPath(), "farm-device-" + Guid.NewGuid().ToString("N"));
@@ -129,7 +131,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         });
         OrderManager order = new GameObject("Order").AddComponent<OrderManager>();
         order.loginHost = order.orderHost = server.Host;
-        EngineHost.Run(1);
+        EngineHost.Run(Net);
         return (server, order);
     }
 
@@ -208,7 +210,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         using (server)
         {
             order.Onclick();
-            EngineHost.Run(1);
+            EngineHost.Run(Net);
             logs.Clear();
             order.Onclick1();
         }
@@ -228,7 +230,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
     {
         DatePhotoUtil photo = PhotoWithImage(out Image image);
         photo.onImagePath("face.png");
-        EngineHost.Run(0.5f);
+        EngineHost.Run(Net);
         Assert.Equal(3, image.sprite.texture.width);
         Assert.Equal(2, image.sprite.texture.height);
         Assert.Equal("photo", Got());
@@ -242,7 +244,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         }))
         {
             photo.setUpLoadPng("http://" + server.Host + "/up", 7, 2, "SIG");
-            EngineHost.Run(1);
+            EngineHost.Run(Net);
         }
 
         Assert.Equal("done=2 http://img/a.jpg", Got());
@@ -331,22 +333,22 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
     {
         DatePhotoUtil photo = PhotoWithImage(out Image image);
         photo.onImagePath("face_Fail.png");
-        EngineHost.Run(0.3f);
+        EngineHost.Run(Net);
         Assert.Null(image.sprite);
         Assert.Equal("", Got());
         photo.onImagePath("face.png");
-        EngineHost.Run(0.3f);
+        EngineHost.Run(Net);
         Assert.Equal("photo", Got());
 
         int status = 200;
         using (var server = new Server(c => Reply(c, status, "{\"status\":" + (status == 200 ? 3 : 0) + ",\"index\":1,\"url\":\"u\"}")))
         {
             photo.setUpLoadPng("http://" + server.Host + "/up", 7, 1, "SIG");
-            EngineHost.Run(1);
+            EngineHost.Run(Net);
             Assert.Equal("retry", Got());
             status = 500;
             photo.setUpLoadPng("http://" + server.Host + "/up", 7, 1, "SIG");
-            EngineHost.Run(1);
+            EngineHost.Run(Net);
             Assert.Equal("", Got());
             Assert.Contains(logs, l => l.StartsWith("500"));
         }
@@ -355,7 +357,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         using (orderServer)
         {
             order.Onclick();
-            EngineHost.Run(1);
+            EngineHost.Run(Net);
             logs.Clear();
             order.Onclick1();
         }

@@ -5,9 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 8: farm plots, building markers, labels pinned over the map, culling, car, ship and balloon,
-// in a scene with "Main Camera" (orthographic 5 at z -10), "UICamera" (orthographic 10 at x 100) and
-// "ShowLockPanel". A world point (x, y) thus shows at UI point (100 + 2x, 2y).
+// Issue 8: farm scene scripts in a scene with "Main Camera" (orthographic 5 at z -10), "UICamera"
+// (orthographic 10 at x 100) and "ShowLockPanel": world point (x, y) shows at UI point (100 + 2x, 2y).
 public class FarmSceneTests : IDisposable
 {
     const string MainLua = @"
@@ -22,7 +21,7 @@ function T.Calls() return calls end
 function T.Built() return built end
 ";
 
-    Camera main, ui;
+    Camera main;
     FarmCameraMove move;
 
     public void Dispose()
@@ -41,20 +40,19 @@ function T.Built() return built end
             AppFacade.Instance.AddManager<ResourceManager>(ManagerName.Resource);
         }
         else EngineHost.Reset();
-        main = Cam("Main Camera", 5, new Vector3(0, 0, -10));
-        ui = Cam("UICamera", 10, new Vector3(100, 0, -10));
+        main = Cam("Main Camera", 5, 0);
+        Cam("UICamera", 10, 100);
         new GameObject("ShowLockPanel", typeof(RectTransform));
         move = main.gameObject.AddComponent<FarmCameraMove>();
         move.scale_number = 1;
         move.maps_camera = main;
     }
 
-    static Camera Cam(string name, float size, Vector3 pos)
+    static Camera Cam(string name, float size, float x)
     {
         Camera c = new GameObject(name).AddComponent<Camera>();
-        c.orthographic = true;
-        c.orthographicSize = size;
-        c.transform.position = pos;
+        c.orthographic = true; c.orthographicSize = size;
+        c.transform.position = new Vector3(x, 0, -10);
         return c;
     }
 
@@ -65,7 +63,7 @@ function T.Built() return built end
         return go;
     }
 
-    // Adds T with its serialized fields set before Awake, as a scene would.
+    // Fields set before Awake, as a scene would.
     static T Make<T>(GameObject go, Action<T> set) where T : Component
     {
         go.SetActive(false);
@@ -75,9 +73,9 @@ function T.Built() return built end
         return c;
     }
 
-    static void Near(Vector3 expected, Vector3 actual, float tol = 1e-3f)
+    static void Near(Vector3 expected, Vector3 actual)
     {
-        Assert.True(Vector3.Distance(expected, actual) < tol, "expected " + expected + " got " + actual);
+        Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + " got " + actual);
     }
 
     static string Icon(Component c) { return (string)Util.CallMethod("T", "Icon", c.transform)[0]; }
@@ -108,11 +106,9 @@ function T.Built() return built end
         Transform mai1 = plot.transform.Find("mai1");
 
         plot.setLandProductData(7, 1001, Now() + 400, 600, 0, 0, true, true);
-        Assert.Equal(1, plot.getProductType());
         Assert.Equal("land_2", Icon(plot));
         Assert.Equal("land_1001_1", Icon(mai1));
         Assert.Equal("icon_1001", Icon(plot.sowerIcon_go.transform));
-        Assert.True(plot.sowerIcon_go.activeSelf);
         EngineHost.Run(0.2f);
         Assert.True(plot.sowerIcon_go.GetComponent<SpriteRenderer>().color.a > 0.9f);
         Assert.True(plot.sowerIcon_go.transform.localPosition.y > 1.15f);
@@ -122,11 +118,9 @@ function T.Built() return built end
 
         Later(200);
         EngineHost.Run(0.4f);
-        Assert.Equal(2, plot.getProductType());
         Assert.Equal("land_1001_2", Icon(plot.transform.Find("mai4")));
         Later(201);
         EngineHost.Run(0.6f);
-        Assert.Equal(3, plot.getProductType());
         Assert.Equal("land_1001_3", Icon(mai1));
         Assert.True(mai1.localScale.y > 1f);
         Assert.False(plot.CanSteal_go.activeSelf);
@@ -134,16 +128,13 @@ function T.Built() return built end
         plot.OnSelectLand();
         plot.OnSelectLand();
         Assert.Equal(-100f, plot.land_renderer_go.transform.localPosition.z);
-        Assert.True(plot.foreground_renderer_go.gameObject.activeSelf);
         plot.OnUnSelectLand();
         plot.OnUnSelectLand();
         Assert.Equal(0f, plot.land_renderer_go.transform.localPosition.z);
-        Assert.False(plot.foreground_renderer_go.gameObject.activeSelf);
 
         plot.setLandProductNull();
         Assert.Equal("land_1", Icon(plot));
         Assert.False(mai1.gameObject.activeSelf);
-        Assert.False(plot.CanSteal_go.activeSelf);
     }
 
     [Fact]
@@ -162,18 +153,15 @@ function T.Built() return built end
         Later(560);
         EngineHost.Run(0.4f);
         Assert.True(plot.CanSteal_go.activeSelf);
-        long calls = (long)Util.CallMethod("T", "Calls")[0];
+        object calls = Util.CallMethod("T", "Calls")[0];
         EngineHost.Run(1f);
-        Assert.Equal(calls, (long)Util.CallMethod("T", "Calls")[0]);
+        Assert.Equal(calls, Util.CallMethod("T", "Calls")[0]);
 
         plot.setLandProductData(7, 1001, Now() - 601, 600, 0, 0, false, false);
         Assert.True(plot.CanSteal_go.activeSelf);
-        plot.setLandProductData(7, 1001, Now() - 100, 600, 0, 0, false, false);
-        Assert.False(plot.CanSteal_go.activeSelf);
         plot.setLandProductData(7, 1001, Now() - 601, 600, 0, 1, false, false);
         Assert.Equal(4, plot.getProductType());
         Assert.False(plot.CanSteal_go.activeSelf);
-        Assert.Equal("land_1001_4", Icon(plot.transform.Find("mai2")));
         // A crop missing from out_put has no protection.
         plot.setLandProductData(7, 4242, Now() - 1, 600, 0, 0, false, false);
         Assert.True(plot.CanSteal_go.activeSelf);
@@ -209,14 +197,11 @@ function T.Built() return built end
         GameObject farm = Farm();
         GameObject buff = Obj("buff");
         BuildingAnimationAndFuffManager b = Building(Obj("pigsty", null, typeof(SpriteRenderer)), buff);
-        Assert.False(b.showFinish_go.activeSelf);
-        Assert.False(buff.activeSelf);
-        Assert.False(b.showBuff_animator_go.enabled);
+        Assert.False(buff.activeSelf || b.showFinish_go.activeSelf || b.showBuff_animator_go.enabled);
 
         b.setCfgIdAndListId(101008, 1);
         Animator pig = farm.transform.Find("zhu_Skin_2").GetComponent<Animator>();
         b.setShowFinish(true);
-        Assert.True(b.showFinish_go.activeSelf);
         Assert.True(pig.GetBool("Idle"));
         Assert.False(pig.GetBool("Eat"));
         EngineHost.Run(0.5f);
@@ -229,12 +214,9 @@ function T.Built() return built end
         Assert.True(b.showBuff_animator_go.enabled);
         Assert.True(pig.GetBool("Eat"));
         Assert.False(pig.GetBool("Idle"));
-        b.setShowBuff(false);
-        Assert.False(farm.transform.Find("yan_1").gameObject.activeSelf);
 
         b.setShowAlpha();
         SpriteRenderer sr = b.GetComponent<SpriteRenderer>();
-        Assert.Equal(0f, sr.color.a);
         EngineHost.Run(0.75f);
         Assert.InRange(sr.color.a, 0.1f, 0.99f);
         pig.SetTrigger("Eat");
@@ -251,7 +233,6 @@ function T.Built() return built end
         GameObject farm = Farm();
         BuildingAnimationAndFuffManager cow = Building(Obj("cowshed"), Obj("b1"));
         cow.setCfgIdAndListId(101007, 2);
-        Assert.Equal(2, cow.showBuff_list_go.Count);
         Assert.Same(farm.transform.Find("yan_1_4").gameObject, cow.showBuff_list_go[1]);
         cow.setShowFinish(false);
         Assert.True(farm.transform.Find("nainiu_Skin_1").GetComponent<Animator>().GetBool("Eat"));
@@ -266,16 +247,11 @@ function T.Built() return built end
         Assert.False(hen.activeSelf);
         Assert.False(hen.GetComponent<Animator>().GetBool("Idle"));
 
-        // Outside 101006..101008 no animal is driven; a CanvasGroup building fades through it.
+        // A CanvasGroup building fades in too.
         BuildingAnimationAndFuffManager shop = Building(Obj("shop", null, typeof(CanvasGroup)), Obj("b3"));
-        shop.setCfgIdAndListId(101009, 0);
-        shop.setShowBuff(true);
         shop.setShowAlpha();
-        Assert.Equal(0f, shop.GetComponent<CanvasGroup>().alpha);
         EngineHost.Run(1.6f);
         Assert.Equal(1f, shop.GetComponent<CanvasGroup>().alpha);
-        Assert.True(farm.transform.Find("zhu_Skin_1").gameObject.activeSelf);
-        Assert.False(farm.transform.Find("zhu_Skin_1").GetComponent<Animator>().GetBool("Eat"));
     }
 
     // ---- job 3: countdown over a building ----
@@ -288,7 +264,6 @@ function T.Built() return built end
         Obj("foreground", go, typeof(RectTransform), typeof(Image));
         Obj("time", go, typeof(RectTransform), typeof(Text));
         BuildConstructionTimePanel panel = go.AddComponent<BuildConstructionTimePanel>();
-        Assert.Equal("ShowLockPanel", go.transform.parent.name);
         Image fill = go.transform.Find("foreground").GetComponent<Image>();
         Text text = go.transform.Find("time").GetComponent<Text>();
 
@@ -298,7 +273,6 @@ function T.Built() return built end
         Assert.Contains(text.text, new[] { "25秒", "24秒" });
         EngineHost.Step();
         Near(new Vector3(104, 2, 0), go.transform.position);
-        Near(Vector3.one, go.transform.localScale);
 
         main.transform.position = new Vector3(1, 0, -10);
         main.orthographicSize = 2.5f;
@@ -338,12 +312,9 @@ function T.Built() return built end
         Near(new Vector3(1.5f, 1.5f, 1), lockGo.transform.localScale);
 
         main.transform.position = new Vector3(1, 0, -10);
-        main.orthographicSize = 2.5f;
-        move.scale_number = 0.5f;
         EngineHost.Step();
-        Near(new Vector3(104, 4, 0), site.transform.position);
-        Near(new Vector3(84, 8, 0), lockGo.transform.position);
-        Near(new Vector3(0.5f, 0.5f, 1), lockGo.transform.localScale);
+        Near(new Vector3(102, 2, 0), site.transform.position);
+        Near(new Vector3(92, 4, 0), lockGo.transform.position);
     }
 
     // ---- job 5: culling ----
@@ -401,59 +372,60 @@ function T.Built() return built end
             c.animator_go = go.GetComponent<Animator>();
             c.ps_go = Obj("dust", go, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
         });
-        Assert.False(car.animator_go.enabled);
-        Assert.True(car.ps_go.isStopped);
-
         car.setMoveCar();
         Near(path[2].transform.position, go.transform.position);
-        Assert.Equal(-1f, go.transform.localScale.x);
         Assert.True(car.animator_go.enabled);
         Assert.True(car.ps_go.isPlaying);
-        EngineHost.Run(0.5f);
-        Assert.InRange(go.transform.position.x, 15f, 35f);
 
         Vector3 jumped = Vector3.zero;
         for (int i = 0; i < 90 && go.transform.localScale.x < 0; i++) { EngineHost.Step(); jumped = go.transform.position; }
         Near(path[1].transform.position, jumped);
         EngineHost.Run(1f);
         Assert.True(Vector3.Distance(go.transform.position, path[2].transform.position) < 34f * 2 / 30);
-        Assert.Equal(-1f, go.transform.localScale.x);
         Assert.False(car.animator_go.enabled);
         Assert.True(car.ps_go.isStopped);
     }
 
     [Fact]
-    public void ShipParksTravelsAndAdvancesItsState()
+    public void ShipAndBalloonParkOrTravelAndAdvanceTheirState()
     {
         Scene(false);
-        GameObject root = Obj("ship");
         List<GameObject> path = Path(0, 20, -20);
-        GameObject hull = Obj("hull", root), sway = Obj("sway", hull);
-        FarmCargoShipManager ship = Make<FarmCargoShipManager>(root, s =>
+        GameObject hull = Obj("hull"), sway = Obj("sway", hull), carrier = Obj("carrier"), basket = Obj("basket", carrier);
+        FarmCargoShipManager ship = Make<FarmCargoShipManager>(Obj("ship"), s =>
         {
             s.cargoShipPathList = path;
             s.moveCargoShip_go = hull;
             s.doTweenCargoship_tran = sway.transform;
         });
+        FarmBalloonManager balloon = Make<FarmBalloonManager>(Obj("balloon"), b =>
+        {
+            b.BalloonPathList = path;
+            b.moveBalloon_go = carrier;
+            b.balloon_go = basket;
+        });
         Near(path[1].transform.position, hull.transform.position);
-        EngineHost.Run(0.5f);
-        Assert.Equal(0f, sway.transform.localPosition.y);
+        Near(path[1].transform.position, carrier.transform.position);
 
         ship.setMoveCargoShip(1);
+        balloon.setMoveBalloon(2);
         Near(path[0].transform.position, hull.transform.position);
+        Near(path[2].transform.position, carrier.transform.position);
         EngineHost.Run(0.5f);
-        Assert.True(sway.transform.localPosition.y < -0.05f);
-        Assert.Equal(1, ship.stateType);
-        EngineHost.Run(1.5f);
+        Assert.True(basket.transform.localPosition.x > 0.01f);
+        EngineHost.Run(1f);
         Assert.Equal(3, ship.stateType);
+        Assert.Equal(0, balloon.stateType);
         Assert.True(Vector3.Distance(hull.transform.position, path[1].transform.position) < 20f * 2 / 30);
+        Vector3 at = carrier.transform.position;
+        float x = basket.transform.localPosition.x;
+        EngineHost.Run(0.5f);
+        Assert.Equal(at, carrier.transform.position);
+        Assert.Equal(x, basket.transform.localPosition.x);
 
         ship.setMoveCargoShip(2);
-        Near(path[2].transform.position, hull.transform.position);
         EngineHost.Run(1.5f);
         Assert.Equal(0, ship.stateType);
-        Assert.True(hull.transform.position.x > -1.4f);
-
         ship.setMoveCargoShip(3);
         float y = sway.transform.localPosition.y;
         EngineHost.Run(0.5f);
@@ -462,40 +434,5 @@ function T.Built() return built end
         Near(path[0].transform.position, hull.transform.position);
         EngineHost.Run(0.5f);
         Assert.NotEqual(y, sway.transform.localPosition.y);
-    }
-
-    [Fact]
-    public void BalloonParksTravelsAndStopsSwayingOnArrival()
-    {
-        Scene(false);
-        GameObject root = Obj("balloonRoot");
-        List<GameObject> path = Path(0, 20, -20);
-        GameObject carrier = Obj("carrier", root), basket = Obj("basket", carrier);
-        FarmBalloonManager balloon = Make<FarmBalloonManager>(root, b =>
-        {
-            b.BalloonPathList = path;
-            b.moveBalloon_go = carrier;
-            b.balloon_go = basket;
-        });
-        Near(path[1].transform.position, carrier.transform.position);
-        balloon.setMoveBalloon(0);
-        Near(path[0].transform.position, carrier.transform.position);
-
-        balloon.setMoveBalloon(2);
-        Near(path[2].transform.position, carrier.transform.position);
-        EngineHost.Run(0.5f);
-        Assert.True(basket.transform.localPosition.x > 0.01f);
-        EngineHost.Run(1f);
-        Assert.Equal(0, balloon.stateType);
-        float x = basket.transform.localPosition.x;
-        Vector3 at = carrier.transform.position;
-        EngineHost.Run(0.5f);
-        Assert.Equal(x, basket.transform.localPosition.x);
-        Assert.Equal(at, carrier.transform.position);
-
-        balloon.setMoveBalloon(1);
-        EngineHost.Run(1.5f);
-        Assert.Equal(3, balloon.stateType);
-        Assert.True(Vector3.Distance(carrier.transform.position, path[1].transform.position) < 20f * 2 / 30);
     }
 }

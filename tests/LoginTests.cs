@@ -30,10 +30,12 @@ function Game.Count() return Game.n end
 
     public void Dispose()
     {
+        Exception[] thrown = EngineHost.Exceptions.ToArray();
         AppleAuthManager.ResetStandIn();
         Application.platform = RuntimePlatform.LinuxPlayer;
         PlayerPrefs.DeleteAll();
         EngineHost.Reset();
+        Assert.Empty(thrown);
     }
 
     static void StartLua()
@@ -69,6 +71,7 @@ function Game.Count() return Game.n end
         slider.SetActive(false);
         GameObject bar = Child(slider, "LoadingSlider", typeof(RectTransform), typeof(Image));
         bar.GetComponent<RectTransform>().sizeDelta = new Vector2(500, 20);
+        bar.GetComponent<Image>().fillAmount = 0f;
         GameObject cow = Child(slider, "LoadingCow", typeof(RectTransform));
         cow.GetComponent<RectTransform>().sizeDelta = new Vector2(80, 80);
         cow.transform.localPosition = new Vector3(-300, 30, 0);
@@ -182,7 +185,7 @@ function Game.Count() return Game.n end
         Assert.False(s.SliderObj.activeSelf);
         Assert.False(s.IsLoading);
         Assert.Equal(0f, s.LoadingSlider.fillAmount);
-        Assert.Equal(new Vector3(-300, 30, 0), s.LoadingCow.transform.localPosition);
+        Assert.Equal("", s.Hint.text);
     }
 
     [Fact]
@@ -196,11 +199,13 @@ function Game.Count() return Game.n end
         Assert.True(s.SliderObj.activeSelf);
         Assert.Equal("服务器连接中...", s.Hint.text);
         Assert.InRange(s.LoadingSlider.fillAmount, 0.59f, 0.6f);
+        Assert.Equal(0.1f * 505, s.LoadingCow.transform.localPosition.x, 1);
 
         s.ShowLoadingPanel(0f);
         Assert.False(s.SliderObj.activeSelf);
         Assert.Equal(0f, s.LoadingSlider.fillAmount);
         Assert.Equal("", s.Hint.text);
+        Assert.Equal(new Vector3(-300, 30, 0), s.LoadingCow.transform.localPosition);
     }
 
     // ---- job 3: emergency stop ----

@@ -20,7 +20,7 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
-        internal bool isRelative, started, isComplete, active = true, isPlaying = true;
+        internal bool isRelative, started, active = true, isPlaying = true;
         internal TweenCallback onUpdate, onComplete;
 
         // Reads the start value and fixes the end one, once, when the tween first moves.
@@ -45,9 +45,9 @@ namespace DG.Tweening
             elapsed = time;
             float frac;
             int count = loops == 0 ? 1 : loops;
-            if (count > 0 && (duration <= 0 || time >= duration * count))
+            bool done = count > 0 && (duration <= 0 || time >= duration * count);
+            if (done)
             {
-                isComplete = true;
                 frac = loopType == LoopType.Yoyo && (count - 1) % 2 == 1 ? 0 : 1;
             }
             else if (duration <= 0) frac = 1;
@@ -59,9 +59,8 @@ namespace DG.Tweening
             }
             Apply(Eases.Evaluate(ease, frac));
             if (onUpdate != null) onUpdate();
-            if (isComplete)
+            if (done)
             {
-                isPlaying = false;
                 active = false;
                 if (onComplete != null) onComplete();
             }
