@@ -1,4 +1,4 @@
-// Stand-in for the Mintegral ads SDK's Unity plugin (Mintegral, MintegralManager, MTGTemplate, MTGCampaign).
+// Stand-in for the Mintegral ads SDK's Unity plugin (Mintegral, MintegralManager, MTGTemplate).
 // A plain stand-in: calls are recorded in Mintegral.Calls and logged through UnityEngine.Debug.Log; no ad is
 // ever ready by itself. A test's own call plays the native side: SetVideoReady, and MintegralManager.Send*
 // raise the rewarded-video events as the SDK's native callbacks would.
@@ -83,9 +83,6 @@ public class MintegralManager
     }
 }
 
-// Only named as field types by the scripts' serializable wrappers.
+// Only named as a field type by the scripts' serializable wrappers.
 [Serializable]
 public class MTGTemplate { }
-
-[Serializable]
-public class MTGCampaign { }
