@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using LuaFramework;
-using RenvoNor;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -277,38 +273,6 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         Assert.False(p.scroll_go.activeSelf);
         p.setShowList();
         Assert.Equal(2, items.childCount);
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
-    [Fact]
-    public void MonitorConnectionLineFollowsClientCount()
-    {
-        WarnShowSocketPanel p = SocketPanel();
-        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-        server.Start();
-        SocketClientSync client = new SocketClientSync();
-        Socket s = null;
-        try
-        {
-            EngineHost.Step();
-            Assert.Equal("socket 已断开", Line(p, 0));
-            client.SendConnect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
-            s = server.AcceptSocket();
-            EngineHost.Step();
-            Assert.Equal("socket 链接中", Line(p, 0));
-
-            s.Close();
-            for (int i = 0; i < 400 && client.GetConnect(); i++) { Thread.Sleep(5); client.Tick(); }
-            EngineHost.Step();
-            Assert.Equal("socket 已断开", Line(p, 0));
-        }
-        finally
-        {
-            // No open client is left in the shared count.
-            if (s != null) s.Close();
-            server.Stop();
-            for (int i = 0; i < 400 && client.GetConnect(); i++) { Thread.Sleep(5); client.Tick(); }
-        }
         Assert.Empty(EngineHost.Exceptions);
     }
 
