@@ -150,7 +150,6 @@ namespace AppleAuth
         readonly Queue<Action> answers = new Queue<Action>();
         Action<string> revokedCallback;
         Action<ICredential> pendingCredential;
-        Action<CredentialState> pendingState;
         Action<IAppleError> pendingError;
 
         // Test hook: the name of the request waiting for an answer, or null.
@@ -178,26 +177,25 @@ namespace AppleAuth
         public void GetCredentialState(string userId, Action<CredentialState> successCallback, Action<IAppleError> errorCallback)
         {
             Log("GetCredentialState(" + userId + ")");
-            Wait("GetCredentialState", null, successCallback, errorCallback);
+            Wait("GetCredentialState", null, errorCallback);
         }
 
         public void QuickLogin(AppleAuthQuickLoginArgs quickLoginArgs, Action<ICredential> successCallback, Action<IAppleError> errorCallback)
         {
             Log("QuickLogin");
-            Wait("QuickLogin", successCallback, null, errorCallback);
+            Wait("QuickLogin", successCallback, errorCallback);
         }
 
         public void LoginWithAppleId(AppleAuthLoginArgs loginArgs, Action<ICredential> successCallback, Action<IAppleError> errorCallback)
         {
             Log("LoginWithAppleId(" + loginArgs.Options + ")");
-            Wait("LoginWithAppleId", successCallback, null, errorCallback);
+            Wait("LoginWithAppleId", successCallback, errorCallback);
         }
 
-        void Wait(string request, Action<ICredential> credential, Action<CredentialState> state, Action<IAppleError> error)
+        void Wait(string request, Action<ICredential> credential, Action<IAppleError> error)
         {
             Pending = request;
             pendingCredential = credential;
-            pendingState = state;
             pendingError = error;
         }
 
@@ -205,7 +203,6 @@ namespace AppleAuth
         {
             Pending = null;
             pendingCredential = null;
-            pendingState = null;
             pendingError = null;
             answers.Enqueue(deliver);
         }
@@ -216,13 +213,6 @@ namespace AppleAuth
             Action<ICredential> cb = pendingCredential;
             if (cb == null) throw new InvalidOperationException("no login is waiting for a credential");
             Answer(() => cb(credential));
-        }
-
-        public void SendCredentialState(CredentialState state)
-        {
-            Action<CredentialState> cb = pendingState;
-            if (cb == null) throw new InvalidOperationException("no credential state request is waiting");
-            Answer(() => cb(state));
         }
 
         public void SendError(IAppleError error)

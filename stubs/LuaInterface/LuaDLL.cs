@@ -31,7 +31,6 @@ namespace LuaInterface
         public static void lua_pushstring(IntPtr L, string s) { Get(L).PushString(s); }
         public static void lua_pushboolean(IntPtr L, bool b) { Get(L).PushBoolean(b); }
         public static void lua_pushinteger(IntPtr L, long n) { Get(L).PushInteger(n); }
-        public static void lua_pushnumber(IntPtr L, double n) { Get(L).PushNumber(n); }
         public static double lua_tonumber(IntPtr L, int index) { return Get(L).ToNumber(index); }
         public static int lua_isuserdata(IntPtr L, int index) { return Get(L).IsUserData(index) ? 1 : 0; }
 

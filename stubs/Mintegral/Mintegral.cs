@@ -54,12 +54,9 @@ public class MintegralManager
     public static event Action<MTGRewardData> onRewardedVideoClosedEvent;
 
     // Test hooks: raise the events as the native callbacks would.
-    public static void SendRewardedVideoLoadSuccess(string adUnit) { if (onRewardedVideoLoadSuccessEvent != null) onRewardedVideoLoadSuccessEvent(adUnit); }
     public static void SendRewardedVideoLoaded(string adUnit) { if (onRewardedVideoLoadedEvent != null) onRewardedVideoLoadedEvent(adUnit); }
     public static void SendRewardedVideoFailed(string error) { if (onRewardedVideoFailedEvent != null) onRewardedVideoFailedEvent(error); }
     public static void SendRewardedVideoShownFailed(string adUnit) { if (onRewardedVideoShownFailedEvent != null) onRewardedVideoShownFailedEvent(adUnit); }
-    public static void SendRewardedVideoShown() { if (onRewardedVideoShownEvent != null) onRewardedVideoShownEvent(); }
-    public static void SendRewardedVideoClicked(string adUnit) { if (onRewardedVideoClickedEvent != null) onRewardedVideoClickedEvent(adUnit); }
     public static void SendRewardedVideoClosed(MTGRewardData data) { if (onRewardedVideoClosedEvent != null) onRewardedVideoClosedEvent(data); }
 
     internal static void ClearHandlers()

@@ -18,8 +18,6 @@ namespace UnityEngine.Events
         internal readonly List<KeyValuePair<Object, string>> m_Persistent = new List<KeyValuePair<Object, string>>();
         internal readonly List<Delegate> m_Listeners = new List<Delegate>();
 
-        public void RemoveAllListeners() { m_Listeners.Clear(); }
-
         /// <summary>Stand-in's way to add a persistent listener: method `methodName` of `target`.</summary>
         public void AddPersistentListener(Object target, string methodName)
         {

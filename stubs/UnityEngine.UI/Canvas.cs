@@ -1,25 +1,19 @@
-// Stands in for Unity's UI module types in namespace UnityEngine: Canvas, CanvasGroup, RenderMode
-// and RectTransformUtility (a screen point cast from the camera, or straight in for no camera, onto
+// Stands in for Unity's UI module types in namespace UnityEngine: Canvas, CanvasGroup and
+// RectTransformUtility (a screen point cast from the camera, or straight in for no camera, onto
 // the rectangle's plane).
 using UnityEngine.UI;
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
         public delegate void WillRenderCanvases();
 
-        [SerializeField] RenderMode m_RenderMode;
-        [SerializeField] Camera m_Camera;
         [SerializeField] bool m_OverrideSorting;
         [SerializeField] int m_SortingOrder;
         [SerializeField] string m_SortingLayerName = "Default";
 
-        public RenderMode renderMode { get { return m_RenderMode; } set { m_RenderMode = value; } }
-        public Camera worldCamera { get { return m_Camera; } set { m_Camera = value; } }
         public bool overrideSorting { get { return m_OverrideSorting; } set { m_OverrideSorting = value; } }
         public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
         public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }

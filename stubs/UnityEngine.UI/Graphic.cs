@@ -16,7 +16,7 @@ namespace UnityEngine
         public Vector3 normal;
         public Vector4 tangent;
         public Color32 color;
-        public Vector4 uv0, uv1, uv2, uv3;
+        public Vector4 uv0;
     }
 }
 
@@ -33,7 +33,6 @@ namespace UnityEngine.UI
 
         [SerializeField] protected Material m_Material;
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] bool m_RaycastTarget = true;
         [NonSerialized] UnityAction m_OnDirtyVertsCallback;
         [NonSerialized] bool m_VertsDirty;
         [NonSerialized] List<UIVertex> m_Built = new List<UIVertex>();
@@ -48,7 +47,6 @@ namespace UnityEngine.UI
             get { return m_Material != null ? m_Material : defaultGraphicMaterial; }
             set { m_Material = value; }
         }
-        public bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
         /// <summary>Stand-in: the vertices of the last rebuild, after the mesh effects ran.</summary>
@@ -65,7 +63,6 @@ namespace UnityEngine.UI
         }
 
         public void RegisterDirtyVerticesCallback(UnityAction action) { m_OnDirtyVertsCallback += action; }
-        public void UnregisterDirtyVerticesCallback(UnityAction action) { m_OnDirtyVertsCallback -= action; }
 
         protected override void OnEnable() { SetAllDirty(); }
         protected override void OnDisable() { s_Queue.Remove(this); }
@@ -135,12 +132,10 @@ namespace UnityEngine.UI
     public class VertexHelper : IDisposable
     {
         internal List<UIVertex> m_Verts = new List<UIVertex>();
-        readonly List<int> m_Indices = new List<int>();
 
         public int currentVertCount { get { return m_Verts.Count; } }
-        public int currentIndexCount { get { return m_Indices.Count; } }
 
-        public void Clear() { m_Verts = new List<UIVertex>(); m_Indices.Clear(); }
+        public void Clear() { m_Verts = new List<UIVertex>(); }
         public void Dispose() { Clear(); }
 
         public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Verts[i]; }
@@ -151,7 +146,8 @@ namespace UnityEngine.UI
             AddVert(new UIVertex { position = position, color = color, uv0 = uv0, normal = Vector3.back, tangent = new Vector4(1f, 0f, 0f, -1f) });
         }
         public void AddVert(UIVertex v) { m_Verts.Add(v); }
-        public void AddTriangle(int idx0, int idx1, int idx2) { m_Indices.Add(idx0); m_Indices.Add(idx1); m_Indices.Add(idx2); }
+        // Triangle indices are not kept: only the vertex list (Graphic.builtVertices) is read back here.
+        public void AddTriangle(int idx0, int idx1, int idx2) { }
 
         public void AddUIVertexQuad(UIVertex[] verts)
         {
@@ -159,21 +155,6 @@ namespace UnityEngine.UI
             for (int i = 0; i < 4; i++) AddVert(verts[i]);
             AddTriangle(start, start + 1, start + 2);
             AddTriangle(start + 2, start + 3, start);
-        }
-
-        // The triangle list: each index's vertex in turn.
-        public void GetUIVertexStream(List<UIVertex> stream)
-        {
-            stream.Clear();
-            foreach (int i in m_Indices) stream.Add(m_Verts[i]);
-        }
-
-        // Replaces the mesh with a triangle list, as Unity does.
-        public void AddUIVertexTriangleStream(List<UIVertex> verts)
-        {
-            if (verts == null) return;
-            Clear();
-            for (int i = 0; i < verts.Count; i++) { m_Verts.Add(verts[i]); m_Indices.Add(i); }
         }
     }
 }

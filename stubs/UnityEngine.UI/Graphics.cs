@@ -37,11 +37,6 @@ namespace UnityEngine.UI
             get { return m_FontSize; }
             set { if (m_FontSize == value) return; m_FontSize = value; SetVerticesDirty(); }
         }
-        public TextAnchor alignment
-        {
-            get { return m_Alignment; }
-            set { if (m_Alignment == value) return; m_Alignment = value; SetVerticesDirty(); }
-        }
 
         /// <summary>Width of the longest line: its characters times the advance (fontSize).</summary>
         public virtual float preferredWidth

@@ -14,8 +14,6 @@ namespace UnityEngine.UI
         bool m_Dragging;
 
         public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-        public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
-        public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
 
         RectTransform viewRect { get { return (RectTransform)transform; } }
 

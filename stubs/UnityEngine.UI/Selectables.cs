@@ -1,6 +1,6 @@
 // Stands in for Unity's UI Selectable, Button, InputField and Dropdown: their state and events.
 // A click reaches a Button through OnPointerClick (or onClick.Invoke()); InputField's text setter
-// validates, applies characterLimit and sends onValueChanged; Dropdown's value setter makes the
+// applies characterLimit and sends onValueChanged; Dropdown's value setter makes the
 // caption follow the option, then sends onValueChanged.
 using System;
 using System.Collections.Generic;
@@ -53,15 +53,12 @@ namespace UnityEngine.UI
 
         [SerializeField] string m_Text = "";
         [SerializeField] int m_CharacterLimit;
-        [SerializeField] Text m_TextComponent;
+        [SerializeField] Text m_TextComponent = null; // a prefab's "m_TextComponent = @path" sets it
         [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-        [NonSerialized] OnValidateInput m_OnValidateInput;
 
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public OnValidateInput onValidateInput { get { return m_OnValidateInput; } set { m_OnValidateInput = value; } }
-        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; } }
 
         public int characterLimit
         {
@@ -75,16 +72,6 @@ namespace UnityEngine.UI
         {
             if (m_Text == value) return;
             if (value == null) value = "";
-            if (m_OnValidateInput != null)
-            {
-                var sb = new System.Text.StringBuilder();
-                foreach (char ch in value)
-                {
-                    char c = m_OnValidateInput(sb.ToString(), sb.Length, ch);
-                    if (c != 0) sb.Append(c);
-                }
-                value = sb.ToString();
-            }
             if (m_CharacterLimit > 0 && value.Length > m_CharacterLimit) value = value.Substring(0, m_CharacterLimit);
             m_Text = value;
             if (m_TextComponent != null) m_TextComponent.text = value;
@@ -144,12 +131,6 @@ namespace UnityEngine.UI
         public void AddOptions(List<string> options)
         {
             foreach (string s in options) m_Options.Add(new OptionData(s));
-            RefreshShownValue();
-        }
-        public void ClearOptions()
-        {
-            m_Options.Clear();
-            m_Value = 0;
             RefreshShownValue();
         }
     }

@@ -40,7 +40,6 @@ namespace UnityEngine
     {
         internal AnimationClip m_Clip;
         public AnimationClip clip { get { return m_Clip; } }
-        public float weight { get { return 1f; } }
     }
 
     public sealed class Animator : Behaviour
@@ -59,9 +58,6 @@ namespace UnityEngine
         public bool GetBool(string name) { return m_Params.TryGetValue(name, out object v) && v is bool b && b; }
         // A trigger is a bool that stays set until a transition uses it; no state machine runs here.
         public void SetTrigger(string name) { m_Params[name] = true; }
-        public void ResetTrigger(string name) { m_Params[name] = false; }
-        public void SetInteger(string name, int value) { m_Params[name] = value; }
-        public int GetInteger(string name) { return m_Params.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public void SetFloat(string name, float value) { m_Params[name] = value; }
         public float GetFloat(string name) { return m_Params.TryGetValue(name, out object v) && v is float f ? f : 0f; }
 

@@ -58,10 +58,9 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
 
         bool m_Playing, m_Paused;
-        double m_StartTime, m_PausedAt, m_OneShotEnd = double.MinValue;
+        double m_StartTime, m_OneShotEnd = double.MinValue;
 
         public bool isPlaying
         {
@@ -93,16 +92,6 @@ namespace UnityEngine
         {
             if (m_Paused || !isPlaying) return;
             m_Paused = true;
-            m_PausedAt = Time.s_Time;
-        }
-
-        public void UnPause()
-        {
-            if (!m_Paused) return;
-            m_Paused = false;
-            double paused = Time.s_Time - m_PausedAt;
-            m_StartTime += paused;
-            if (m_OneShotEnd > double.MinValue) m_OneShotEnd += paused;
         }
 
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }

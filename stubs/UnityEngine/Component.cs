@@ -47,17 +47,13 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
-
         public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, co => co.m_Routine == routine); }
         public void StopCoroutine(Coroutine routine) { EngineHost.StopCoroutines(this, co => co == routine); }
-        public void StopAllCoroutines() { EngineHost.StopCoroutines(this, co => true); }
 
-        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
+        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
         public void CancelInvoke() { EngineHost.CancelInvokes(this, null); }
         public void CancelInvoke(string methodName) { EngineHost.CancelInvokes(this, methodName); }
         public bool IsInvoking() { return EngineHost.IsInvoking(this, null); }

@@ -30,7 +30,7 @@ namespace UnityEngine
         /// <summary>URLs given to Application.OpenURL.</summary>
         public static readonly List<string> OpenedURLs = new List<string>();
 
-        sealed class InvokeTimer { public MonoBehaviour owner; public string method; public double at; public float rate; }
+        sealed class InvokeTimer { public MonoBehaviour owner; public string method; public double at; }
 
         public static void Reset()
         {
@@ -121,7 +121,6 @@ namespace UnityEngine
         // ---- scene registry ----
         internal static void AddRoot(GameObject go) { s_Roots.Add(go); }
         internal static void RemoveRoot(GameObject go) { s_Roots.Remove(go); }
-        internal static List<Transform> RootTransforms() { return s_Roots.ConvertAll(g => g.transform); }
         internal static void SetRootIndex(GameObject go, int index)
         {
             s_Roots.Remove(go);
@@ -326,9 +325,9 @@ namespace UnityEngine
         }
 
         // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            s_Invokes.Add(new InvokeTimer { owner = owner, method = method, at = Time.s_Time + time - 1e-5, rate = rate });
+            s_Invokes.Add(new InvokeTimer { owner = owner, method = method, at = Time.s_Time + time - 1e-5 });
         }
         internal static void CancelInvokes(MonoBehaviour owner, string method)
         {
@@ -345,7 +344,7 @@ namespace UnityEngine
                 if (!s_Invokes.Contains(t)) continue;
                 if (t.owner.m_Destroyed) { s_Invokes.Remove(t); continue; }
                 if (t.at > Time.s_Time) continue;
-                if (t.rate > 0f) t.at += t.rate; else s_Invokes.Remove(t);
+                s_Invokes.Remove(t);
                 MethodInfo m = FindMethod(t.owner.GetType(), t.method, 0);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
                 else Call(t.owner, m, null);

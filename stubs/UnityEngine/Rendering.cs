@@ -23,7 +23,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Vector4> m_Vectors = new Dictionary<string, Vector4>();
         readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
 
         public Shader shader { get; set; }
 
@@ -34,13 +33,10 @@ namespace UnityEngine
             shader = source.shader;
             m_Vectors = new Dictionary<string, Vector4>(source.m_Vectors);
             m_Floats = new Dictionary<string, float>(source.m_Floats);
-            m_Textures = new Dictionary<string, Texture>(source.m_Textures);
         }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-        public bool HasProperty(string name) { return m_Vectors.ContainsKey(name) || m_Floats.ContainsKey(name) || m_Textures.ContainsKey(name); }
         public void SetVector(string name, Vector4 value) { m_Vectors[name] = value; }
         public Vector4 GetVector(string name) { return m_Vectors.TryGetValue(name, out Vector4 v) ? v : Vector4.zero; }
         public void SetColor(string name, Color value) { m_Vectors[name] = new Vector4(value.r, value.g, value.b, value.a); }
@@ -49,8 +45,6 @@ namespace UnityEngine
         public float GetFloat(string name) { return m_Floats.TryGetValue(name, out float f) ? f : 0f; }
         public void SetInt(string name, int value) { m_Floats[name] = value; }
         public int GetInt(string name) { return (int)GetFloat(name); }
-        public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
-        public Texture GetTexture(string name) { return m_Textures.TryGetValue(name, out Texture t) ? t : null; }
     }
 
     public class Renderer : Component
@@ -108,14 +102,11 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     public sealed class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
-        public bool emitting { get; set; } = true;
         public void Clear() { }
     }
 
@@ -125,7 +116,6 @@ namespace UnityEngine
         float m_Time;
 
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
-        public bool isPaused { get { return m_Paused; } }
         public bool isStopped { get { return !m_Playing && !m_Paused; } }
         /// <summary>Seconds simulated since the system last started.</summary>
         public float time { get { return m_Time; } set { m_Time = value; } }

@@ -22,14 +22,13 @@ namespace UnityEngine
 
     public static class Time
     {
-        internal static double s_Time, s_Unscaled;
+        internal static double s_Time;
         static float s_Delta = 1f / 30f, s_UnscaledDelta = 1f / 30f;
         static int s_Frame;
 
         public static float time { get { return (float)s_Time; } }
         public static float deltaTime { get { return s_Delta; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
-        public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
         public static int frameCount { get { return s_Frame; } }
         public static float timeScale { get; set; } = 1f;
 
@@ -38,13 +37,12 @@ namespace UnityEngine
             s_UnscaledDelta = dt;
             s_Delta = dt * timeScale;
             s_Time += s_Delta;
-            s_Unscaled += dt;
             s_Frame++;
         }
 
         internal static void Reset()
         {
-            s_Time = s_Unscaled = 0;
+            s_Time = 0;
             s_Delta = s_UnscaledDelta = 1f / 30f;
             s_Frame = 0;
             timeScale = 1f;
@@ -73,7 +71,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = OwnPlatform;
         /// <summary>Settable by the host (stand-in setting).</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
         public static string version { get { return "1.0"; } }
@@ -125,10 +122,8 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
     }
 
@@ -196,7 +191,6 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
         internal static void Reset() { width = 1280; height = 720; }
     }
 
@@ -210,16 +204,15 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly bool[] s_Held = new bool[3], s_Down = new bool[3], s_Up = new bool[3];
+        static readonly bool[] s_Held = new bool[3], s_Up = new bool[3];
         static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
 
         /// <summary>Settable by the host, in screen pixels (stand-in setting).</summary>
         public static Vector3 mousePosition { get; set; }
 
-        /// <summary>Host side: presses or releases a mouse button; Down/Up report it until the end of the next frame.</summary>
+        /// <summary>Host side: presses or releases a mouse button; GetMouseButtonUp reports a release until the end of the next frame.</summary>
         public static void SetMouseButton(int button, bool down)
         {
-            if (down && !s_Held[button]) s_Down[button] = true;
             if (!down && s_Held[button]) s_Up[button] = true;
             s_Held[button] = down;
         }
@@ -227,13 +220,11 @@ namespace UnityEngine
         public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
 
         public static bool GetMouseButton(int button) { return s_Held[button]; }
-        public static bool GetMouseButtonDown(int button) { return s_Down[button]; }
         public static bool GetMouseButtonUp(int button) { return s_Up[button]; }
         public static float GetAxis(string axisName) { return s_Axes.TryGetValue(axisName, out float v) ? v : 0f; }
 
         internal static void EndFrame()
         {
-            Array.Clear(s_Down, 0, 3);
             Array.Clear(s_Up, 0, 3);
         }
         internal static void Reset()
