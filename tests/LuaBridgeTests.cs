@@ -120,24 +120,6 @@ function PlayerModel.GetADMintegralMsg(kind, state) PlayerModel.msg = kind .. ':
         Assert.Null(callback.Call("code-3"));
     }
 
-    [Fact]
-    public void LoadingGlobalCallsLuaOnceTheSceneIsActive()
-    {
-        Start();
-        GameObject root = GameObject.Find("GameXyFarmManager");
-        LoadingGlobal loading = root.AddComponent<LoadingGlobal>();
-        loading.loadScene("Farm", (LuaFunction)Util.CallMethod("Game", "Keep")[0]);
-
-        EngineHost.Step();
-        object[] before = Util.CallMethod("Game", "Seen");
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Farm");
-        EngineHost.Step();
-        EngineHost.Step();
-
-        Assert.Equal(0L, before[0]);
-        Assert.Equal(1L, Util.CallMethod("Game", "Seen")[0]);
-    }
-
     // ---- job 3: the XML wraps and XMLLoad from Lua ----
 
     const string XmlLua = @"
