@@ -303,6 +303,19 @@ function Game.Count() return Game.n end
         return s.transform.Find("LoginObj/GuestBtn/SignApple").gameObject;
     }
 
+    // The login screen with Sign in with Apple made supported by the test and the button shown.
+    static GameStartUp SupportedAppleLogin()
+    {
+        StartLua();
+        AppleAuthManager.IsCurrentPlatformSupported = true;
+        PlayerPrefs.SetString("farmsyvertypearr", "1");
+        GameStartUp s = LoginScene();
+        AppleScene(s);
+        EngineHost.Step();
+        s.StartLogin();
+        return s;
+    }
+
     [Fact]
     public void UnsupportedPlatformHidesAppleButtonAndRemovesComponent()
     {
@@ -317,13 +330,8 @@ function Game.Count() return Game.n end
     [Fact]
     public void AppleLoginErrorFallsBackThenCredentialReachesLuaAndRevocationForgets()
     {
-        StartLua();
-        AppleAuthManager.IsCurrentPlatformSupported = true;
-        PlayerPrefs.SetString("farmsyvertypearr", "1");
-        GameStartUp s = LoginScene();
-        GameObject apple = AppleScene(s);
-        EngineHost.Step();
-        s.StartLogin();
+        GameStartUp s = SupportedAppleLogin();
+        GameObject apple = s.transform.Find("LoginObj/GuestBtn/SignApple").gameObject;
         AppleAuthManager native = AppleAuthManager.Last;
 
         Click(apple);
@@ -355,13 +363,8 @@ function Game.Count() return Game.n end
     [Fact]
     public void AppleCredentialWithoutCodeOrPasswordCredentialDoesNotReachLua()
     {
-        StartLua();
-        AppleAuthManager.IsCurrentPlatformSupported = true;
-        PlayerPrefs.SetString("farmsyvertypearr", "1");
-        GameStartUp s = LoginScene();
-        GameObject apple = AppleScene(s);
-        EngineHost.Step();
-        s.StartLogin();
+        GameStartUp s = SupportedAppleLogin();
+        GameObject apple = s.transform.Find("LoginObj/GuestBtn/SignApple").gameObject;
 
         Click(apple);
         AppleAuthManager.Last.SendCredential(new AppleIDCredential { User = "u1", IdentityToken = new byte[] { 65 } });
