@@ -123,13 +123,13 @@ setmetatable(_G, {__index = function(_, ctrl)
         GameObject list = Ui("LandPanel/ShowPlant", typeof(ScrollRect), typeof(CanvasGroup));
         GameObject ghost = Ghost("LandPanel");
         Band();
-        GameObject seed = Item("LandPanel/ShowPlant/Viewport/Content/1001", new Vector3(500, 300, 0), typeof(ItemDrag));
+        GameObject seed = Item("LandPanel/ShowPlant/Viewport/Content/1002", new Vector3(500, 300, 0), typeof(ItemDrag));
         list.GetComponent<ScrollRect>().content = (RectTransform)seed.transform.parent;
         EngineHost.Step();
 
         Send<IBeginDragHandler>(seed, 500, 300, (h, d) => h.OnBeginDrag(d));
-        Assert.Equal("LandCtrl.ChangeCameraSate() LandCtrl.GetReadPlant(1001)", Calls());
-        Assert.Equal("icon_1001", ghost.GetComponent<Image>().sprite.name);
+        Assert.Equal("LandCtrl.ChangeCameraSate() LandCtrl.GetReadPlant(1002)", Calls());
+        Assert.Equal("icon_1002", ghost.GetComponent<Image>().sprite.name);
         Assert.False(list.GetComponent<CanvasGroup>().blocksRaycasts);
 
         // Inside the list the drag scrolls it and the ghost stays on the seed.
@@ -157,13 +157,15 @@ setmetatable(_G, {__index = function(_, ctrl)
         Ui("FactoryPanel/ShowProduce/ScrollView", typeof(ScrollRect));
         GameObject ghost = Ghost("FactoryPanel");
         Band();
-        GameObject item = Item("FactoryPanel/ShowProduce/ScrollView/Viewport/Content/2001", new Vector3(500, 300, 0), typeof(ItemDrag));
+        GameObject item = Item("FactoryPanel/ShowProduce/ScrollView/Viewport/Content/1001", new Vector3(500, 300, 0), typeof(ItemDrag));
         GameObject locked = Item("FactoryPanel/ShowProduce/ScrollView/Viewport/Content/2002", new Vector3(600, 300, 0), typeof(ItemDrag));
         Lock(locked);
         EngineHost.Step();
 
         Drag(item, 500, 300, 500, 650);
-        Assert.Equal("FactoryCtrl.C2SBuildingProductItemReq(2001)", Calls());
+        Assert.Equal("FactoryCtrl.C2SBuildingProductItemReq(1001)", Calls());
+        // "Icon_1001" finds icon_1001 whatever the case, as in Unity.
+        Assert.Equal("icon_1001", ghost.GetComponent<Image>().sprite.name);
         Assert.Equal("MouseImage", ghost.name);
         // A later drag that stays in the list only scrolls it.
         Drag(item, 500, 300, 500, 280);
