@@ -154,6 +154,23 @@ function Game.SetReadOnly(node) node.Name = 'x' end
     }
 
     [Fact]
+    public void LuaReadsTheArraysOfXmlLoadByNumberFromZero()
+    {
+        Start(@"
+function Game.Lists(node)
+  local t = {}
+  for _, a in ipairs({ XMLLoad.GetAudioClip(node), XMLLoad.ReadCensorWordsStrings() }) do
+    for i = 0, a.Length - 1 do t[#t + 1] = a[i] end
+    t[#t + 1] = a.Length .. tostring(pcall(function() return a[a.Length] end))
+  end
+  return table.concat(t, ' ')
+end");
+        XmlNode music = AppFacade.Instance.AddManager<ResourceManager>(ManagerName.Resource).LoadXmlStr("music");
+
+        Assert.Equal("bg_farm click harvest 3false cheat scam spam 3false", Util.CallMethod("Game", "Lists", music)[0]);
+    }
+
+    [Fact]
     public void WrongArgumentCountAndReadOnlyPropertyRaiseLuaErrors()
     {
         Start(XmlLua);
