@@ -69,10 +69,16 @@ public class BubbingBg_Eff : MonoBehaviour
         _t.OnUpdate(() => {
             UpdateTween(_scaleV3);
         });
+        // A nonzero delay shrinks the bubble away again that many seconds after the call.
+        if (delay > 0)
+        {
+            Invoke("onPlay2", delay);
+        }
     }
 
     private void onPlay2()
     {
+        _t.Kill(false);
         _scaleV3 = new Vector3(1, 1, 1);
         _t = DOTween.To(() => _scaleV3, (sv3) => {
             _scaleV3 = sv3;

@@ -79,8 +79,11 @@ public class DatePhotoUtil : MonoBehaviour {
     {
         WWW www = new WWW(path);
         yield return www;
-        // Runs only after the request completes. It replaces any earlier texture, so a later
-        // upload sends the latest photo.
+        // A photo that can't be read leaves the earlier one in place.
+        if (!string.IsNullOrEmpty(www.error)) yield break;
+        // Runs only after the request completes. It replaces and frees any earlier texture, so a
+        // later upload sends the latest photo.
+        if (texture != null) Destroy(texture);
         texture = www.texture;
         SetShowPhotoToImage(showPhotoImg);
     }
@@ -115,8 +118,9 @@ public class DatePhotoUtil : MonoBehaviour {
         yield return w;
         if (!string.IsNullOrEmpty(w.error))
         {
-            // On a network error the failure is only logged, and no Lua callback runs.
+            // A network error is logged and reported to Lua as a failed upload.
             Debug.Log(w.error);
+            Util.CallMethod("PlayerInfoMisCtrl", "UploadPNG");
         }
         else
         {

@@ -88,17 +88,20 @@ public class EmojiTextManager : MonoBehaviour
         foreach (Match match in regex.Matches(inputString))
         {
             string tmpEmoji = match.Value.ToString();
-            // Position in the replaced string, where each tag has shrunk to one character. Example
-            // "a{12}b{3}": first tag at 1-0+0=1, second at 6-4+1=3, matching "a_b_".
+            // A tag missing from map 0 stays as typed and gets no icon.
+            Rect atlasRect;
+            if (!dataMap.TryGetValue(tmpEmoji, out atlasRect)) continue;
+            // Position in the replaced string, where each known tag has shrunk to one character.
+            // Example "a{12}b{3}": first tag at 1-0+0=1, second at 6-4+1=3, matching "a_b_".
             int pos3 = match.Index - tagLength + tagCounter;
             tagLength += tmpEmoji.Length;
             tagCounter++;
-            // A tag missing from map 0 throws KeyNotFoundException.
-            replaceEmojiList.Add(new EmojiItem(pos3, tmpEmoji, dataMap[tmpEmoji]));
+            replaceEmojiList.Add(new EmojiItem(pos3, tmpEmoji, atlasRect));
         }
 
         string emStr = emSpace.ToString();
-        string res = regex.Replace(inputString, emStr);
+        MatchEvaluator knownTag = m => dataMap.ContainsKey(m.Value) ? emStr : m.Value;
+        string res = regex.Replace(inputString, knownTag);
         textToEdit.text = res;
 
         // Waits one frame after the text is assigned before the effect is applied.
@@ -118,7 +121,7 @@ public class EmojiTextManager : MonoBehaviour
             {
                 emStr += " ";
             }
-            res = regex.Replace(inputString, emStr);
+            res = regex.Replace(inputString, knownTag);
             textToEdit.text = res;
         }
     }

@@ -124,9 +124,10 @@ public class FarmCargoShipManager : MonoBehaviour
         }
         else {
             is_cargoShip_runmove = false;
-            // Arrival advances the state by two: 1 becomes 3 (parked at point 1), 2 becomes 0
-            // (swaying at point 0).
+            // Arrival advances the state by two: 1 becomes 3 (parked at point 1, the sway paused), 2
+            // becomes 0 (swaying at point 0).
             stateType += 2; stateType %= 4;
+            if (stateType == 3) shake_cargoship.Pause();
         }
     }
 }

@@ -195,7 +195,8 @@ public class FarmLandBase : MonoBehaviour {
 			// stealable.
 			product_type=_type>0?4:3;
 			product_type_number=product_type;
-			is_production=false;
+			// A friend's stage 3 crop is still polled, so its steal marker shows once protection ends.
+			is_production=!is_myHome && product_type==3;
 			runPlayForward();
 			if(!is_myHome && product_type==3 && present_time >= product_finishTime+cfg_protectSec_time){
 				setShowCanSteal(true);
@@ -212,7 +213,7 @@ public class FarmLandBase : MonoBehaviour {
 					setSowerMoveIcon();
 				}
 			}
-			// Only a growing crop is polled in Update.
+			// A growing crop is polled in Update.
 			is_production=true;
 		}
 		string product_land_name=string.Format("land_{0}_{1}", product_cfg_id, product_type_number);

@@ -53,5 +53,7 @@ public class FarmShowLockLevelPanel : MonoBehaviour {
 	public void setPosshi(Vector3 _v,Vector3 _scale){
 		_pos=_v;
 		_scale_v=_scale;
+		// Worked out again from the new scale on the next LateUpdate.
+		scale_base=0;
 	}
 }

@@ -19,8 +19,8 @@ public class FramAnimatorRotate : MonoBehaviour
     /// Polar form of an ellipse with semi-axes gaoda_1 and gaoda_2, taking temp_time as the angle
     /// in radians.
     /// </summary>
-    float gaoda_x = 0f; // x=gaoda_1*gaoda_2/ sqrt( gaoda_2^2 + gaoda_1^2 *tan(temp_time)^2)
-    float gaoda_y = 0f; // y=gaoda_1*gaoda_2*(tan(temp_time))/ sqrt( gaoda_2^2 + gaoda_1^2 *tan(temp_time)^2)
+    float gaoda_x = 0f; // x=gaoda_1*gaoda_2*cos(temp_time)/ sqrt( (gaoda_2*cos(temp_time))^2 + (gaoda_1*sin(temp_time))^2)
+    float gaoda_y = 0f; // y=gaoda_1*gaoda_2*sin(temp_time)/ sqrt( (gaoda_2*cos(temp_time))^2 + (gaoda_1*sin(temp_time))^2)
 
     public float gaoda_1 = 4f;
     public float gaoda_2 = 5f;
@@ -34,13 +34,12 @@ public class FramAnimatorRotate : MonoBehaviour
     void Update()
     {
         temp_time += Time.deltaTime * temp_max; 
-        // Wrapping at 100 is not a multiple of 2π, so the angle jumps once per wrap.
-        temp_time %= 100f;
+        // Wraps at a whole turn, so the angle goes on smoothly.
+        temp_time %= 2f * Mathf.PI;
 
-        // x is never negative, so the object only traces the right half; tan near π/2 gives x near
-        // 0 and y near ±gaoda_2.
-        gaoda_x = gaoda_1 * gaoda_2 / Mathf.Sqrt(Mathf.Pow(gaoda_2, 2) + Mathf.Pow(gaoda_1, 2) * Mathf.Pow(Mathf.Tan(temp_time), 2));
-        gaoda_y = gaoda_1 * gaoda_2 * (Mathf.Tan(temp_time)) / Mathf.Sqrt(Mathf.Pow(gaoda_2, 2) + Mathf.Pow(gaoda_1, 2) * Mathf.Pow(Mathf.Tan(temp_time), 2));
+        // The object goes round the whole ellipse: x is negative while cos(temp_time) is.
+        gaoda_x = gaoda_1 * gaoda_2 * Mathf.Cos(temp_time) / Mathf.Sqrt(Mathf.Pow(gaoda_2 * Mathf.Cos(temp_time), 2) + Mathf.Pow(gaoda_1 * Mathf.Sin(temp_time), 2));
+        gaoda_y = gaoda_1 * gaoda_2 * Mathf.Sin(temp_time) / Mathf.Sqrt(Mathf.Pow(gaoda_2 * Mathf.Cos(temp_time), 2) + Mathf.Pow(gaoda_1 * Mathf.Sin(temp_time), 2));
 
             gaoda_go.transform.localPosition = new Vector3(gaoda_x, gaoda_y, 0f);
     }

@@ -115,11 +115,11 @@ public class HttpLoading : MonoBehaviour{
 	}
 	// 隐藏小菊花
 	public void setHideMsg(){
-		// Hides only when a message is showing. is_showLoading stays as it was, so if true, Update
-		// brings back the bare spinner 0.4 s later.
+		// Hides only when a message is showing, and then for good: Update brings back no spinner.
 		if(showMsg.text != string.Empty){
 			loading_bj.SetActive(false);
 			showMsg.text = string.Empty;
+			is_showLoading = false;
 		}
 		is_end = false;
 		end_time = 0f;

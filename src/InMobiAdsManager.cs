@@ -9,6 +9,7 @@ public class InMobiAdsManager : MonoBehaviour
     private RewardedVideoAd rewardedVideoAd;
 	private static InMobiAdsManager instance;
 	private const string RewardVideo = "rewardVideo";
+	private bool rewarded;
 	public static InMobiAdsManager Instance
 	{
 		get{ return instance; }
@@ -86,7 +87,10 @@ public class InMobiAdsManager : MonoBehaviour
 
     public void HandleAdDismissed(System.Object sender, EventArgs args)
     {
-		LuaFramework.Util.CallMethod("PlayerModel", "GetADMintegralMsg", RewardVideo,"complete");
+		// Complete only when the reward action finished before the close, else close, as the other
+		// ad managers report.
+		LuaFramework.Util.CallMethod("PlayerModel", "GetADMintegralMsg", RewardVideo, rewarded ? "complete" : "close");
+		rewarded = false;
     }
 
     public void HandleAdInteraction(System.Object sender, AdInteractionEventArgs args)
@@ -108,5 +112,6 @@ public class InMobiAdsManager : MonoBehaviour
 
     public void HandleRewardActionCompleted(System.Object sender, AdRewardActionCompletedEventArgs args)
     {
+		rewarded = true;
     }
 }

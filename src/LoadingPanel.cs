@@ -32,7 +32,7 @@ public class LoadingPanel : MonoBehaviour
         loadingSlider_width = loadingSlider.gameObject.GetComponent<RectTransform>().sizeDelta.x + 5;
         loadingCow_width = loadingCow.GetComponent<RectTransform>().sizeDelta.x*0.5f;
 
-        // operation is assigned only in the Loading scene, and LateUpdate reads it every frame.
+        // operation is assigned only in the Loading scene; elsewhere LateUpdate leaves the bar as it is.
         if (SceneManager.GetActiveScene().name == "Loading")
 		{
 			StartCoroutine (AsyncLoading ());
@@ -49,6 +49,7 @@ public class LoadingPanel : MonoBehaviour
 
     void LateUpdate()
 	{
+        if (operation == null) return;
         targetValue = operation.progress;
         if (operation.progress >= 0.9f) 
         {

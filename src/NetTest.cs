@@ -23,6 +23,11 @@ public class NetTest : MonoBehaviour
         AppConst.SocketPort = 2012;
         mSocketClient = new RenvoNor.SocketClientSync();
     }
+
+    void OnDestroy()
+    {
+        if (mSocketClient != null) mSocketClient.Close();
+    }
 	
 	// Update is called once per frame
 	void Update()

@@ -47,7 +47,7 @@ public class SDKManager : Manager
     /// <param name="loginSuccessCallback">Login success callback. </param>
     public void WxLogin(LuaFunction loginSuccessCallback = null)
     {
-        // A null callback keeps the one stored earlier, so the next result still goes to the older
+        // A null callback keeps the one stored earlier, so a result still to come goes to the older
         // function.
         if (loginSuccessCallback != null)
             OnLoginSuccessCallback = loginSuccessCallback;
@@ -63,7 +63,7 @@ public class SDKManager : Manager
     public void AuthorizeToWx(string code)
     {
         // Passes the code to the stored login callback, which DisPoseLuaFun then disposes.
-        DisPoseLuaFun(OnLoginSuccessCallback, code);
+        DisPoseLuaFun(ref OnLoginSuccessCallback, code);
     }
 
     /// <summary>
@@ -79,7 +79,7 @@ public class SDKManager : Manager
 
     public void SendTextResult(string code)
     {
-        DisPoseLuaFun(SendTextCallback, code);
+        DisPoseLuaFun(ref SendTextCallback, code);
     }
 
     /// <summary>
@@ -118,7 +118,7 @@ public class SDKManager : Manager
     /// <param name="code">1代表转发成功，0代表失败</param>
     public void ShareToWx(string code)
     {
-        DisPoseLuaFun(ShareResultCallback, code);
+        DisPoseLuaFun(ref ShareResultCallback, code);
     }
 
     /// <summary>
@@ -142,7 +142,7 @@ public class SDKManager : Manager
     /// <param name="code"></param>
     public void ShareUrlResult(string code)
     {
-        DisPoseLuaFun(ShareurlCallback, code);
+        DisPoseLuaFun(ref ShareurlCallback, code);
     }
 
     /// <summary>
@@ -166,7 +166,7 @@ public class SDKManager : Manager
 
     private void PayResult(string resp)
     {
-        DisPoseLuaFun(WXPayCallBack, resp);
+        DisPoseLuaFun(ref WXPayCallBack, resp);
     }
 
     public void GetDeviceID()
@@ -234,13 +234,13 @@ public class SDKManager : Manager
     /// <param name="code"></param>
     public void GeDeresult(string code)
     {
-        DisPoseLuaFun(GetLocationCallback, code);
+        DisPoseLuaFun(ref GetLocationCallback, code);
     }
 
     /// <summary>
-    /// Does nothing when fun is null; otherwise calls it with the code, then disposes it.
+    /// Does nothing when fun is null; otherwise calls it with the code, then disposes and clears it.
     /// </summary>
-    private void DisPoseLuaFun(LuaFunction fun, string code)
+    private void DisPoseLuaFun(ref LuaFunction fun, string code)
     {
         if (fun != null)
         {

@@ -71,6 +71,8 @@ public class ShowUpdateMsgPanel : MonoBehaviour
 
     public void Show()
     {
+        // A close tween still running finishes now, so it can't hide the message shown next.
+        show_view.transform.DOKill(true);
         is_animation = true;
         // Grows from 0 to full size over 0.6 s; closing stays locked until it finishes.
         show_view.transform.localScale = new Vector3(0, 0, 1);

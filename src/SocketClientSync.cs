@@ -100,7 +100,7 @@ namespace RenvoNor
             if (closed) Close();
         }
 
-        void Close()
+        public void Close()
         {
             connected.Remove(this);
             pending.Clear();

@@ -47,8 +47,9 @@ public class W_HongBao : MonoBehaviour
     {
         _target.SetActive(true);
 
-        // Completing old tweens first stops them overwriting the reset below.
-        DOTween.Kill(_dHb.transform, true);
+        // Killing old tweens first stops them overwriting the reset below; none completes, so no
+        // old pop-in queues its shrink.
+        DOTween.Kill(_dHb.transform);
         _dHb.transform.localScale = new Vector3(0, 0, 0);
         _dHb.transform.localPosition = new Vector3(0, 0, 0);
 
@@ -83,8 +84,8 @@ public class W_HongBao : MonoBehaviour
             // Integer overloads, so the angle is 0–359 and the radius is 150–249 local units.
             float HH = Random.Range(0, 360);
             float w = Random.Range(150, 250);
-            float r1 = Mathf.Cos(HH / Mathf.PI * 180) * w;
-            float r2 = Mathf.Sin(HH / Mathf.PI * 180) * w;
+            float r1 = Mathf.Cos(HH / 180 * Mathf.PI) * w;
+            float r2 = Mathf.Sin(HH / 180 * Mathf.PI) * w;
 
             // Start delays spread over 0–0.5s stagger the burst.
             onCreateTw(fb, new Vector3(r1, r2), _hbTarget.transform.localPosition, Random.Range(0, 0.5f));

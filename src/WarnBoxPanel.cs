@@ -65,6 +65,8 @@ public class WarnBoxPanel : MonoBehaviour
 		m_instance.title_name.text = _title;
 		m_instance.warn_msg.text = _msg;
 		m_instance.Confirm_btn.SetActive(_isConfirm);
+		// No Lua callback of an earlier Lua warn box runs for this one.
+		m_instance.warn_lua_name = m_instance.warn_lua_function = null;
 		// A null argument keeps whatever action is already stored instead of clearing it.
 		if(_okbtn != null){
 			ok_btn_action = _okbtn;
@@ -132,8 +134,8 @@ public class WarnBoxPanel : MonoBehaviour
 			ok_btn_action.Invoke();
 			ok_btn_action = null;
 		}
+		// The cancel action is dropped unused, as OnCloseClick drops the OK action.
 		if(cancel_btn_action != null){
-			cancel_btn_action.Invoke();
 			cancel_btn_action = null;
 		}
 	}
@@ -144,6 +146,8 @@ public class WarnBoxPanel : MonoBehaviour
 		if(m_instance.gameObject.activeSelf && m_instance.warn_msg.text.Equals("网络异常请从新登陆")){
 			return;
 		}
+		// A close tween still running finishes now, so it can't hide the dialog shown next.
+		show_view.transform.DOKill(true);
 		is_animation = true;
 		show_view.transform.localScale = new Vector3(0f,0f,1f);
 		show_view.transform.DOScale(Vector3.one,0.6f).SetEase(Ease.OutBack).OnComplete(()=>{

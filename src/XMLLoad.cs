@@ -1113,7 +1113,7 @@ public class XMLLoad{
         String strNameHeadInfo = UnityEngine.PlayerPrefs.GetString("npcNameHeadData" + _uid);
         if (!string.IsNullOrEmpty(strNameHeadInfo))
         {
-            if (!strNameHeadInfo.Contains(_name))
+            if (GetNpcNameHead(_name, _uid) == null)
             {
                 UnityEngine.PlayerPrefs.SetString("npcNameHeadData" + _uid, strNameHeadInfo + "," + _name + "," + _head);
             }

@@ -166,6 +166,9 @@ function PlayerModel.Seen() return table.concat(PlayerModel.msgs, ',') end
         ad.SendAdRewardActionCompleted();
         ad.SendAdDismissed();
         Assert.Equal(new[] { "rewardVideo:complete" }, Messages());
+        ad.SendAdDisplayed();
+        ad.SendAdDismissed(); // closed before the reward
+        Assert.Equal(new[] { "rewardVideo:complete", "rewardVideo:close" }, Messages());
     }
 
     [Fact]

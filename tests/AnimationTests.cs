@@ -92,6 +92,12 @@ public class AnimationTests
         Assert.Equal(Vector3.zero, target.transform.localScale);
         Steps(34);
         Assert.Equal(new Vector3(1, 1, 1), target.transform.localScale);
+
+        bubble.onPlay(2f); // popped, then shrunk away after 2 s
+        Steps(45);
+        Assert.Equal(new Vector3(1, 1, 1), target.transform.localScale);
+        Steps(30);
+        Assert.Equal(new Vector3(0, 0, 1), target.transform.localScale);
     }
 
     static GameObject HongBao(out GameObject dHb, out Image light, out GameObject hbTarget, out GameObject hbList)
@@ -252,6 +258,8 @@ public class AnimationTests
 
         var rises = new int[2];
         var last = new float[] { 1, 1 };
+        Vector3 lastG = Vector3.zero;
+        float minX = 0;
         for (int f = 1; f <= 90; f++)
         {
             EngineHost.Step();
@@ -271,11 +279,14 @@ public class AnimationTests
                 Angle(-50f, ring.transform.localEulerAngles.z);
                 Angle(-50f, spun.transform.localEulerAngles.z);
             }
-            Vector3 g = gaoda.transform.localPosition; // on the ellipse's right half (semi-axes 4 and 5)
+            Vector3 g = gaoda.transform.localPosition; // on the ellipse (semi-axes 4 and 5), a small step a frame
             Near(1f, g.x * g.x / 16f + g.y * g.y / 25f, 0.001f);
-            Assert.True(g.x >= 0f);
+            if (f > 1) Assert.True(Vector3.Distance(lastG, g) < 0.6f);
+            lastG = g;
+            minX = Mathf.Min(minX, g.x);
         }
         Assert.All(rises, r => Assert.True(r >= 1)); // every star faded out was shown again
+        Assert.True(minX < -3.9f); // round the left half too
 
         spun.SetActive(false);
         Steps(3);

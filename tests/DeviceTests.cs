@@ -349,7 +349,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
             status = 500;
             photo.setUpLoadPng("http://" + server.Host + "/up", 7, 1, "SIG");
             EngineHost.Run(Net);
-            Assert.Equal("", Got());
+            Assert.Equal("retry", Got());
             Assert.Contains(logs, l => l.StartsWith("500"));
         }
 
@@ -362,6 +362,33 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
             order.Onclick1();
         }
         Assert.Equal(new[] { "Null" }, logs);
+    }
+
+    [Fact]
+    public void DownloadFetchesAStaleLongerLeftoverWholeAndReportsAnUnknownLength()
+    {
+        byte[] data = Encoding.ASCII.GetBytes("the new file");
+        using var server = new Server(c =>
+        {
+            if (c.Request.Url.AbsolutePath != "/unknown") { Reply(c, 200, data); return; }
+            c.Response.SendChunked = true;
+            if (c.Request.HttpMethod != "HEAD") c.Response.OutputStream.Write(data, 0, data.Length);
+            c.Response.Close();
+        });
+        Directory.CreateDirectory(Util.DownloadTempPath);
+        string stale = Util.DownloadTempPath + "stale.bytes";
+        File.WriteAllBytes(stale, new byte[100]);
+        var loader = new HttpDownLoad();
+        int done = 0;
+
+        loader.DownLoad("http://" + server.Host + "/stale", stale, () => done++);
+        Assert.True(SpinWait.SpinUntil(() => Volatile.Read(ref done) == 1, 5000));
+        Assert.Equal(data, File.ReadAllBytes(stale));
+        Assert.False(HttpDownLoadManager.DownLoadError);
+
+        loader.DownLoad("http://" + server.Host + "/unknown", Util.DownloadTempPath + "unknown.bytes", () => done++);
+        Assert.True(SpinWait.SpinUntil(() => HttpDownLoadManager.DownLoadError, 5000));
+        Assert.Equal(1, done);
     }
 
     [Fact]

@@ -46,7 +46,7 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
     // ---- job 1: warning box ----
 
     [Fact]
-    public void WarnBoxGrowsInThenConfirmRunsOkThenCancelAndCloseOnlyCancel()
+    public void WarnBoxGrowsInThenConfirmRunsOnlyOkAndCloseOnlyCancel()
     {
         EngineHost.Reset();
         GameObject canvas = Canvas();
@@ -65,7 +65,7 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         Assert.Equal(1f, box.show_view.transform.localScale.x, 3);
 
         Click(box.Confirm_btn);
-        Assert.Equal(new[] { "ok", "cancel" }, log);
+        Assert.Equal(new[] { "ok" }, log);
         EngineHost.Run(0.4f);
         Assert.False(box.gameObject.activeSelf);
 
@@ -76,7 +76,7 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         Click(CloseButton(box));
         Click(CloseButton(box));
         EngineHost.Run(0.4f);
-        Assert.Equal(new[] { "ok", "cancel", "cancel2" }, log);
+        Assert.Equal(new[] { "ok", "cancel2" }, log);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -108,6 +108,13 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         WarnBoxPanel.showWarnBox("t", "m", false, "Warn", "KickOffClick", "p3");
         EngineHost.Run(0.7f);
         Click(CloseButton(box));
+        EngineHost.Run(0.4f);
+        Assert.Equal("ok:p1,kick:p3", LuaCalls());
+
+        // A C# box after them runs no Lua callback of theirs.
+        box.showCSWarnBox("t", "m", true, null, null);
+        EngineHost.Run(0.7f);
+        Click(box.Confirm_btn);
         EngineHost.Run(0.4f);
         Assert.Equal("ok:p1,kick:p3", LuaCalls());
         Assert.Empty(EngineHost.Exceptions);
@@ -190,6 +197,8 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         Assert.True(bg.activeSelf);
         load.setShowMsg("Wait");
         load.setHideMsg();
+        Assert.False(bg.activeSelf);
+        EngineHost.Run(0.5f);
         Assert.False(bg.activeSelf);
         Assert.Equal("", load.showMsg.text);
         Assert.Empty(EngineHost.Exceptions);
@@ -298,6 +307,16 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         Click(box.Confirm_btn);
         EngineHost.Run(0.4f);
         Assert.Equal(new[] { "cancel2" }, log);
+
+        // A box shown while the last one is closing stays up.
+        box.showCSWarnBox("d", "fourth", true, null, null);
+        EngineHost.Run(0.7f);
+        Click(CloseButton(box));
+        EngineHost.Run(0.1f);
+        box.showCSWarnBox("e", "fifth", true, null, null);
+        EngineHost.Run(0.7f);
+        Assert.True(box.gameObject.activeSelf);
+        Assert.Equal(1f, box.show_view.transform.localScale.x, 3);
         Assert.Empty(EngineHost.Exceptions);
     }
 

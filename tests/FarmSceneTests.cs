@@ -157,6 +157,13 @@ function T.Built() return built end
         EngineHost.Run(1f);
         Assert.Equal(calls, Util.CallMethod("T", "Calls")[0]);
 
+        // Loaded finished but still protected: the marker shows once protection ends.
+        plot.setLandProductData(7, 1001, Now() - 100, 600, 0, 0, false, false);
+        Assert.False(plot.CanSteal_go.activeSelf);
+        Later(501);
+        EngineHost.Run(0.4f);
+        Assert.True(plot.CanSteal_go.activeSelf);
+
         plot.setLandProductData(7, 1001, Now() - 601, 600, 0, 0, false, false);
         Assert.True(plot.CanSteal_go.activeSelf);
         plot.setLandProductData(7, 1001, Now() - 601, 600, 0, 1, false, false);
@@ -309,7 +316,7 @@ function T.Built() return built end
         EngineHost.Step();
         Near(new Vector3(104, 2, 0), site.transform.position);
         Near(new Vector3(94, 4, 0), lockGo.transform.position);
-        Near(new Vector3(1.5f, 1.5f, 1), lockGo.transform.localScale);
+        Near(new Vector3(20 / 8.5f * 1.5f, 20 / 8.5f * 1.5f, 1), lockGo.transform.localScale);
 
         main.transform.position = new Vector3(1, 0, -10);
         EngineHost.Step();

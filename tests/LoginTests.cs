@@ -264,19 +264,25 @@ function Game.Count() return Game.n end
     {
         StartLua();
         LoadingGlobal global = GameObject.Find("GameXyFarmManager").AddComponent<LoadingGlobal>();
-        Image bar = null;
-        SceneManager.sceneLoaded += (scene, mode) =>
+        Func<Image> panelBar = () =>
         {
-            if (scene.name != "Loading") return;
             GameObject panel = new GameObject("LoadingPanel", typeof(RectTransform));
-            bar = Child(panel, "LoadingSlider", typeof(RectTransform), typeof(Image)).GetComponent<Image>();
-            bar.GetComponent<RectTransform>().sizeDelta = new Vector2(500, 20);
+            Image slider = Child(panel, "LoadingSlider", typeof(RectTransform), typeof(Image)).GetComponent<Image>();
+            slider.GetComponent<RectTransform>().sizeDelta = new Vector2(500, 20);
             GameObject cow = Child(panel, "LoadingCow", typeof(RectTransform));
             cow.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
             LoadingPanel lp = panel.AddComponent<LoadingPanel>();
-            lp.loadingSlider = bar;
+            lp.loadingSlider = slider;
             lp.loadingCow = cow;
+            return slider;
         };
+        Image bar = null;
+        SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "Loading") bar = panelBar(); };
+        // Outside the Loading scene a panel loads nothing and its bar stays empty.
+        Image idle = panelBar();
+        EngineHost.Run(0.2f);
+        Assert.Equal(0f, idle.fillAmount);
+        Assert.Empty(EngineHost.Exceptions);
         LuaFunction arrived = (LuaFunction)Util.CallMethod("Game", "Counter")[0];
 
         global.loadMapsScene("Farm2", 12);
@@ -292,7 +298,7 @@ function Game.Count() return Game.n end
         Assert.Equal("Farm2", SceneManager.GetActiveScene().name);
         Assert.Equal(12, global.farm_fid);
         Assert.Equal(1L, Util.CallMethod("Game", "Count")[0]);
-        Assert.Null(arrived.Call());
+        Assert.Throws<LuaException>(() => arrived.Call());
     }
 
     // ---- job 5: Sign in with Apple ----
@@ -392,6 +398,7 @@ function Game.Count() return Game.n end
         {
             animationClips = new[] { new AnimationClip { name = "eat", length = 2f, isLooping = true } },
         };
+        AnimationClip clip = anim.runtimeAnimatorController.animationClips[0];
         AnimationAssist assist = cow.AddComponent<AnimationAssist>();
         EngineHost.Run(0.5f);
 
@@ -400,7 +407,12 @@ function Game.Count() return Game.n end
         Assert.Equal(0L, Util.CallMethod("Game", "Count")[0]);
         EngineHost.Run(0.2f);
         Assert.Equal(1L, Util.CallMethod("Game", "Count")[0]);
-        EngineHost.Run(4f);
+        EngineHost.Run(4f); // the loops after it call nothing
         Assert.Equal(1L, Util.CallMethod("Game", "Count")[0]);
+        Assert.Empty(EngineHost.Exceptions);
+
+        // A second event on the shared clip replaces the first.
+        assist.CreatAnimEvent(0.25f, (LuaFunction)Util.CallMethod("Game", "Counter")[0], 0, 0);
+        Assert.Equal(0.5f, Assert.Single(clip.events).time);
     }
 }

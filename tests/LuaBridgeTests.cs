@@ -117,7 +117,7 @@ function PlayerModel.GetADMintegralMsg(kind, state) PlayerModel.msg = kind .. ':
 
         Assert.Equal(new object[] { 1L, "code-1" }, once);
         Assert.Equal(new object[] { 1L, "code-1" }, Util.CallMethod("Game", "Seen"));
-        Assert.Null(callback.Call("code-3"));
+        Assert.Throws<LuaException>(() => callback.Call("code-3"));
     }
 
     // ---- job 3: the XML wraps and XMLLoad from Lua ----

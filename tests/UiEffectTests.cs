@@ -111,12 +111,14 @@ function PlayerModel.City() return PlayerModel.city end
         Assert.Equal(Quad(chat, 2), Area(icons[0]));
         Assert.Equal(2 / 3f, icons[0].uvRect.x);
 
-        // An unknown tag throws before the text changes; the old icons are already hidden.
-        manager.SetUITextThatHasIconByAtlas(chat.transform, "x{9}", atlas);
+        // An unknown tag stays as typed with no icon; the known tag after it keeps its place.
+        manager.SetUITextThatHasIconByAtlas(chat.transform, "x{9}{2}", atlas);
         EngineHost.Step();
-        Assert.IsType<KeyNotFoundException>(EngineHost.Exceptions.Single());
-        Assert.Equal("ab\u2001cd\u2001", chat.text);
-        Assert.Empty(chat.GetComponentsInChildren<RawImage>());
+        Assert.Empty(EngineHost.Exceptions);
+        Assert.Equal("x{9}\u2001", chat.text);
+        icons = chat.GetComponentsInChildren<RawImage>();
+        Assert.Single(icons);
+        Assert.Equal(Quad(chat, 4), Area(icons[0]));
     }
 
     // ---- job 2: link underline ----

@@ -15,6 +15,8 @@ namespace LuaFramework
 			// by name.
 			animevent.time = clip.length*ratio;
 			animevent.functionName = "AnimEvent";
+			// The clip is shared, so an AnimEvent added by an earlier call is taken off first.
+			clip.events = System.Array.FindAll (clip.events, e => e.functionName != animevent.functionName);
 			clip.AddEvent (animevent);
 			anim.Play (clip.name);
 		
@@ -25,6 +27,7 @@ namespace LuaFramework
             {
                 luafun.Call();
                 luafun.Dispose();
+                luafun = null;
             }
 		}
 	}

@@ -255,8 +255,8 @@ namespace LuaFramework
             try
             {
 
-                AndroidJavaClass up1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                AndroidJavaObject currentActivity1 = up1.GetStatic<AndroidJavaObject>("currentActivity");
+                using AndroidJavaClass up1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                using AndroidJavaObject currentActivity1 = up1.GetStatic<AndroidJavaObject>("currentActivity");
                 // Returns whatever the Java method reports; any exception is logged and 1024 is
                 // returned instead.
                 return currentActivity1.CallStatic<long>("GetFreeDiskSpace");

@@ -35,12 +35,23 @@ namespace LuaFramework
                     {
                         FileLength = fs.Length;
                         TotalLength = GetLength(url);
+                        if (TotalLength < 0)
+                        {
+                            // Without the remote length the download can't be checked: report it.
+                            HttpDownLoadManager.DownLoadError = true;
+                        }
+                        else if (FileLength > TotalLength)
+                        {
+                            // A leftover longer than the remote file is stale: fetch it whole again.
+                            fs.SetLength(0);
+                            FileLength = 0;
+                        }
                         if (FileLength < TotalLength)
                         {
                             fs.Seek(FileLength, SeekOrigin.Begin);
                             HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
                             req.AddRange((int)FileLength);
-                            Stream stream = req.GetResponse().GetResponseStream();
+                            using Stream stream = req.GetResponse().GetResponseStream();
 
                             byte[] buffer = new byte[1024 * 16];
                             int length = stream.Read(buffer, 0, buffer.Length);
@@ -64,9 +75,6 @@ namespace LuaFramework
                             {
                                 HttpDownLoadManager.DownLoadError = true;
                             }
-
-                            stream.Close();
-                            stream.Dispose();
                         }
                     }
                 }
@@ -90,8 +98,10 @@ namespace LuaFramework
         {
             HttpWebRequest myReq = WebRequest.Create(url) as HttpWebRequest;
             myReq.Method = "HEAD";
-            HttpWebResponse response = myReq.GetResponse() as HttpWebResponse;
-            return response.ContentLength;
+            using (HttpWebResponse response = myReq.GetResponse() as HttpWebResponse)
+            {
+                return response.ContentLength;
+            }
         }
 
         public void Close()

@@ -88,7 +88,7 @@ namespace LuaFramework {
         //成就相关
         public const int SynAchievementData =	1001;    //推送成就数值
         public const int UpdateAchievementRes =	1002;    //单个成就更新（如果成就奖励可领取，则发送是否可领取）
-        public const int HandleUpAchievementReq =	100;    //成就提交任务
+        public const int HandleUpAchievementReq =	1003;    //成就提交任务
         public const int HandleUpAchievementRes =	1004;
 
         public const int SynFriendData =	1129;	//同步好友数据

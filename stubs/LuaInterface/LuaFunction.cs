@@ -46,10 +46,12 @@ namespace LuaInterface
             else l.PushNil();
         }
 
-        // Runs the function with args and returns its results; does nothing (null) once disposed.
-        // A Lua error becomes a LuaException carrying the message and traceback.
+        // Runs the function with args and returns its results; throws once disposed, as ToLua does,
+        // and does nothing (null) once the state is closed. A Lua error becomes a LuaException
+        // carrying the message and traceback.
         public object[] Call(params object[] args)
         {
+            if (reference == 0) throw new LuaException("LuaFunction has been disposed");
             if (!IsAlive) return null;
             Lua l = state.lua;
             int top = l.GetTop();

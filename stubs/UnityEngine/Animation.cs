@@ -25,7 +25,11 @@ namespace UnityEngine
         public float length { get; set; }
         /// <summary>Whether the clip starts over at its end (stand-in setting).</summary>
         public bool isLooping { get; set; }
-        public AnimationEvent[] events { get { return m_Events.ToArray(); } }
+        public AnimationEvent[] events
+        {
+            get { return m_Events.ToArray(); }
+            set { m_Events.Clear(); m_Events.AddRange(value); }
+        }
 
         public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
     }
