@@ -142,12 +142,12 @@ public class WarnBoxPanel : MonoBehaviour
 
 	public void Show()
 	{
-		// Re-showing while this message is already up leaves the tween and is_animation untouched.
+		// A tween still running finishes now, so a close can't hide the dialog shown next.
+		show_view.transform.DOKill(true);
+		// Re-showing while this message is still up leaves it as it is.
 		if(m_instance.gameObject.activeSelf && m_instance.warn_msg.text.Equals("网络异常请从新登陆")){
 			return;
 		}
-		// A close tween still running finishes now, so it can't hide the dialog shown next.
-		show_view.transform.DOKill(true);
 		is_animation = true;
 		show_view.transform.localScale = new Vector3(0f,0f,1f);
 		show_view.transform.DOScale(Vector3.one,0.6f).SetEase(Ease.OutBack).OnComplete(()=>{

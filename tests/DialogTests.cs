@@ -317,6 +317,14 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         EngineHost.Run(0.7f);
         Assert.True(box.gameObject.activeSelf);
         Assert.Equal(1f, box.show_view.transform.localScale.x, 3);
+        // The same, for the network message that is not shown twice while up.
+        box.showCSWarnBox("f", "网络异常请从新登陆", true, null, null);
+        EngineHost.Run(0.7f);
+        Click(CloseButton(box));
+        EngineHost.Run(0.1f);
+        box.showCSWarnBox("f", "网络异常请从新登陆", true, null, null);
+        EngineHost.Run(0.7f);
+        Assert.True(box.gameObject.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
 
