@@ -308,23 +308,19 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         EngineHost.Run(0.4f);
         Assert.Equal(new[] { "cancel2" }, log);
 
-        // A box shown while the last one is closing stays up.
-        box.showCSWarnBox("d", "fourth", true, null, null);
-        EngineHost.Run(0.7f);
-        Click(CloseButton(box));
-        EngineHost.Run(0.1f);
-        box.showCSWarnBox("e", "fifth", true, null, null);
-        EngineHost.Run(0.7f);
-        Assert.True(box.gameObject.activeSelf);
-        Assert.Equal(1f, box.show_view.transform.localScale.x, 3);
-        // The same, for the network message that is not shown twice while up.
-        box.showCSWarnBox("f", "网络异常请从新登陆", true, null, null);
-        EngineHost.Run(0.7f);
-        Click(CloseButton(box));
-        EngineHost.Run(0.1f);
-        box.showCSWarnBox("f", "网络异常请从新登陆", true, null, null);
-        EngineHost.Run(0.7f);
-        Assert.True(box.gameObject.activeSelf);
+        // A box shown while the last one is closing stays up, the network message (not shown
+        // twice while up) too.
+        foreach (string msg in new[] { "fourth", "网络异常请从新登陆" })
+        {
+            box.showCSWarnBox("d", msg, true, null, null);
+            EngineHost.Run(0.7f);
+            Click(CloseButton(box));
+            EngineHost.Run(0.1f);
+            box.showCSWarnBox("d", msg, true, null, null);
+            EngineHost.Run(0.7f);
+            Assert.True(box.gameObject.activeSelf);
+            Assert.Equal(1f, box.show_view.transform.localScale.x, 3);
+        }
         Assert.Empty(EngineHost.Exceptions);
     }
 
