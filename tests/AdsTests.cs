@@ -7,7 +7,7 @@ using UnityEngine.Monetization;
 using Xunit;
 using Ads = UnityEngine.Monetization.Monetization;
 
-// Issue 12: the rewarded-video managers (Mintegral, InMobi, Unity ads) and Umeng analytics, with the SDK
+// The rewarded-video managers (Mintegral, InMobi, Unity ads) and Umeng analytics, with the SDK
 // stand-ins answering as their native sides would; Lua hears PlayerModel.GetADMintegralMsg.
 public class AdsTests : IDisposable
 {
@@ -59,7 +59,7 @@ function PlayerModel.Seen() return table.concat(PlayerModel.msgs, ',') end
         return new MintegralManager.MTGRewardData { converted = converted };
     }
 
-    // ---- job 1: Mintegral ----
+    // ---- Mintegral ----
 
     [Fact]
     public void MintegralInitsLoadsShowsAndReportsEachClose()
@@ -140,7 +140,7 @@ function PlayerModel.Seen() return table.concat(PlayerModel.msgs, ',') end
         Assert.Equal(new[] { "rewardVideo:loadfailed" }, Messages());
     }
 
-    // ---- job 2: InMobi ----
+    // ---- InMobi ----
 
     [Fact]
     public void InMobiBuildsLoadsShowsWhenReadyAndReportsOutcomes()
@@ -187,7 +187,7 @@ function PlayerModel.Seen() return table.concat(PlayerModel.msgs, ',') end
         Assert.Equal(new[] { "rewardVideo:loadfailed", "rewardVideo:loadfailed" }, Messages());
     }
 
-    // ---- job 3: Unity ads ----
+    // ---- Unity ads ----
 
     [Fact]
     public void UnityAdsShowTheReadyAdAndMapItsThreeResults()
@@ -234,7 +234,7 @@ function PlayerModel.Seen() return table.concat(PlayerModel.msgs, ',') end
         Assert.Equal(new[] { "rewardVideo:UnityNextAD" }, Messages());
     }
 
-    // ---- job 4: analytics ----
+    // ---- analytics ----
 
     [Fact]
     public void UmengHearsPauseResumeAndQuit()

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 7: the animation scripts on the DOTween replacement, driven frame by frame (30 fps).
+// The animation scripts on the DOTween replacement, driven frame by frame (30 fps).
 public class AnimationTests
 {
     public AnimationTests() { EngineHost.Reset(); }

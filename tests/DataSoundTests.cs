@@ -5,7 +5,7 @@ using LuaFramework;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: music and effects through SoundManager, config lookups on the shipped tables and the
+// Music and effects through SoundManager, config lookups on the shipped tables and the
 // NPC records in PlayerPrefs, and DateTimeUtil's formatters and server time offset.
 public class DataSoundTests : IDisposable
 {
@@ -50,7 +50,7 @@ public class DataSoundTests : IDisposable
         return new GameObject("Res").AddComponent<ResourceManager>().LoadXmlStr(name);
     }
 
-    // ---- job 1: music and effects ----
+    // ---- music and effects ----
 
     [Fact]
     public void MusicAndEffectPlayDuckTheMusicAndCallLua()
@@ -114,7 +114,7 @@ public class DataSoundTests : IDisposable
         Assert.Equal(1f, bg.volume, 3);
     }
 
-    // ---- job 2: config lookups and NPC records ----
+    // ---- config lookups and NPC records ----
 
     [Fact]
     public void TablesAnswerTheLookups()
@@ -187,7 +187,7 @@ public class DataSoundTests : IDisposable
         Assert.Null(XMLLoad.GetNpcNameHead("小明", "u2"));
     }
 
-    // ---- job 3: time formatting and server offset ----
+    // ---- time formatting and server offset ----
 
     [Fact]
     public void FormattersOnGivenSeconds()

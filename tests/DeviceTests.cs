@@ -15,7 +15,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5: the WeChat and device bridge (SDKManager), signing and ordering (OrderManager), the photo
+// The WeChat and device bridge (SDKManager), signing and ordering (OrderManager), the photo
 // (DatePhotoUtil), downloads (HttpDownLoadManager) and Wi-Fi strength (SignalIntensity), against
 // HTTP servers on 127.0.0.1 that the tests start.
 public class DeviceTests : IDisposable
@@ -146,7 +146,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         return photo;
     }
 
-    // ---- job 1: WeChat and device bridge ----
+    // ---- WeChat and device bridge ----
 
     [Fact]
     public void BridgeAsksTheActivityAndHandsEachResultToItsCallbackOnce()
@@ -184,7 +184,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         Assert.Contains("JNI", Assert.ThrowsAny<Exception>(() => off.WxLogin()).Message);
     }
 
-    // ---- job 2: signing ----
+    // ---- signing ----
 
     [Fact]
     public void SignsAreUpperCaseMd5OfTheDocumentedStrings()
@@ -199,7 +199,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         Assert.NotEqual(order.GetNonce_str(16), order.GetNonce_str(16));
     }
 
-    // ---- job 3: ordering ----
+    // ---- ordering ----
 
     [Fact]
     public void OrderLogsInAtStartPostsTheSignedFormAndPrintsTheAnswer()
@@ -223,7 +223,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         Assert.Equal(new[] { "{\"prepayid\":\"wx1\"}" }, logs);
     }
 
-    // ---- job 4: photo ----
+    // ---- photo ----
 
     [Fact]
     public void PhotoLoadsIntoTheImageAndUploadsAsJpeg()
@@ -258,7 +258,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         Assert.Equal(3, sent.width);
     }
 
-    // ---- job 5: downloads ----
+    // ---- downloads ----
 
     [Fact]
     public void DownloadsRunInParallelResumeAPartialFileAndMoveIntoPlace()
@@ -301,7 +301,7 @@ function PlayerInfoMisCtrl.UploadPNG() put('retry') end
         Assert.False(HttpDownLoadManager.DownLoadError);
     }
 
-    // ---- job 6: Wi-Fi strength ----
+    // ---- Wi-Fi strength ----
 
     [Fact]
     public void WifiStrengthIsReadOnlyOnALocalAreaConnection()

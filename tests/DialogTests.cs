@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 6: the hint prefabs opened under "Canvas": warning box (C# and Lua callbacks), toasts,
+// The hint prefabs opened under "Canvas": warning box (C# and Lua callbacks), toasts,
 // busy spinner, update message and protocol monitor, driven by stepping frames.
 public class DialogTests : IDisposable
 {
@@ -43,7 +43,7 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         return (string)Util.CallMethod("Warn", "Calls")[0];
     }
 
-    // ---- job 1: warning box ----
+    // ---- warning box ----
 
     [Fact]
     public void WarnBoxGrowsInThenConfirmRunsOnlyOkAndCloseOnlyCancel()
@@ -120,7 +120,7 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // ---- job 2: toasts ----
+    // ---- toasts ----
 
     [Fact]
     public void ToastsRiseAndStackThenFinishedOnesHideAndIdleOnesAreReused()
@@ -158,7 +158,7 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // ---- job 3: busy spinner ----
+    // ---- busy spinner ----
 
     [Fact]
     public void SpinnerShowsAfterDelayAndSpinsMessagesShowAtOnceAndTimeOut()
@@ -204,7 +204,7 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // ---- job 4: update message ----
+    // ---- update message ----
 
     [Fact]
     public void UpdateMessageLocksCloseWhileOpeningAndHidesAfterCloseTween()
@@ -233,7 +233,7 @@ function Warn.Calls() return table.concat(Warn.calls, ',') end
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // ---- job 5: protocol monitor ----
+    // ---- protocol monitor ----
 
     static WarnShowSocketPanel SocketPanel()
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 8: farm scene scripts in a scene with "Main Camera" (orthographic 5 at z -10), "UICamera"
+// Farm scene scripts in a scene with "Main Camera" (orthographic 5 at z -10), "UICamera"
 // (orthographic 10 at x 100) and "ShowLockPanel": world point (x, y) shows at UI point (100 + 2x, 2y).
 public class FarmSceneTests : IDisposable
 {
@@ -82,7 +82,7 @@ function T.Built() return built end
     static int Now() { return DateTimeUtil.GetNowInt(); }
     static void Later(int seconds) { DateTimeUtil.timeDifference += seconds * 1000L; }
 
-    // ---- job 1: farm plot ----
+    // ---- farm plot ----
 
     FarmLandBase Plot()
     {
@@ -176,7 +176,7 @@ function T.Built() return built end
         Assert.False(plot.CanSteal_go.activeSelf);
     }
 
-    // ---- job 2: building markers and animals ----
+    // ---- building markers and animals ----
 
     GameObject Farm()
     {
@@ -261,7 +261,7 @@ function T.Built() return built end
         Assert.Equal(1f, shop.GetComponent<CanvasGroup>().alpha);
     }
 
-    // ---- job 3: countdown over a building ----
+    // ---- countdown over a building ----
 
     [Fact]
     public void CountdownFollowsBuildingZoomAndTimeThenTellsLua()
@@ -298,7 +298,7 @@ function T.Built() return built end
         Assert.Equal("b7;b7;", (string)Util.CallMethod("T", "Built")[0]);
     }
 
-    // ---- job 4: labels pinned over the map ----
+    // ---- labels pinned over the map ----
 
     [Fact]
     public void LabelsFollowTheirWorldPointThroughBothCameras()
@@ -324,7 +324,7 @@ function T.Built() return built end
         Near(new Vector3(92, 4, 0), lockGo.transform.position);
     }
 
-    // ---- job 5: culling ----
+    // ---- culling ----
 
     [Fact]
     public void CullingShowsOnlyWhatIsInFrontAndInTheWidenedView()
@@ -357,7 +357,7 @@ function T.Built() return built end
         Assert.False(edge.activeSelf);
     }
 
-    // ---- job 6: car, ship and balloon ----
+    // ---- car, ship and balloon ----
 
     static List<GameObject> Path(params float[] xs)
     {

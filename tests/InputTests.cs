@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 10: ItemDrag, ItemGlide, RepeatButtonCtrl, InputCtrl/FixInputField and SpinWithMouse on
+// ItemDrag, ItemGlide, RepeatButtonCtrl, InputCtrl/FixInputField and SpinWithMouse on
 // panels built as the prefabs hold them. Every *Ctrl call reaching Lua is logged as text.
 public class InputTests : IDisposable
 {
@@ -115,7 +115,7 @@ setmetatable(_G, {__index = function(_, ctrl)
     void Down(GameObject go) { Send<IPointerDownHandler>(go, 0, 0, (h, d) => h.OnPointerDown(d)); }
     void Up(GameObject go) { Send<IPointerUpHandler>(go, 0, 0, (h, d) => h.OnPointerUp(d)); }
 
-    // ---- job 1: ItemDrag ----
+    // ---- ItemDrag ----
 
     [Fact]
     public void DraggingASeedOutOfTheLandListPlacesItsGhostAndPutsItBack()
@@ -192,7 +192,7 @@ setmetatable(_G, {__index = function(_, ctrl)
         Assert.True(fodder.GetComponent<CanvasGroup>().blocksRaycasts);
     }
 
-    // ---- job 2: ItemGlide ----
+    // ---- ItemGlide ----
 
     [Fact]
     public void HoveringAndTappingALandSeedReachLandCtrl()
@@ -282,7 +282,7 @@ setmetatable(_G, {__index = function(_, ctrl)
         Assert.Equal("", Calls());
     }
 
-    // ---- job 3: RepeatButtonCtrl ----
+    // ---- RepeatButtonCtrl ----
 
     [Fact]
     public void HoldingAddRepeatsAfterTheDelayAndReleaseStops()
@@ -306,7 +306,7 @@ setmetatable(_G, {__index = function(_, ctrl)
         Assert.Equal("SellCtrl.ItemNumMinus()", Calls());
     }
 
-    // ---- job 4: InputCtrl and FixInputField ----
+    // ---- InputCtrl and FixInputField ----
 
     [Fact]
     public void EndEditSendsTheNameWithoutEmojiAndClears()
@@ -343,7 +343,7 @@ setmetatable(_G, {__index = function(_, ctrl)
         Assert.Equal("", input.text);
     }
 
-    // ---- job 5: SpinWithMouse ----
+    // ---- SpinWithMouse ----
 
     [Fact]
     public void HeldLeftButtonWithMouseMovementSpinsThePet()

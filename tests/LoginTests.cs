@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 9: the login screen, the loading bars, emergency stop, changing maps through the Loading
+// The login screen, the loading bars, emergency stop, changing maps through the Loading
 // scene, Sign in with Apple and the Lua animation event, on the login scene's objects.
 public class LoginTests : IDisposable
 {
@@ -97,7 +97,7 @@ function Game.Count() return Game.n end
 
     static string VersionLabel(GameStartUp s) { return s.transform.Find("SetVersion/Text").GetComponent<Text>().text; }
 
-    // ---- job 1: login screen ----
+    // ---- login screen ----
 
     [Fact]
     public void WeChatButtonLogsInAndConnectingTextLeadsToReconnect()
@@ -158,7 +158,7 @@ function Game.Count() return Game.n end
         Assert.Equal("wx,guest,wx", LuaCalls());
     }
 
-    // ---- job 2: loading bar ----
+    // ---- loading bar ----
 
     [Fact]
     public void StartLoadingFillsBarMovesMascotAndResetsAtOne()
@@ -208,7 +208,7 @@ function Game.Count() return Game.n end
         Assert.Equal(new Vector3(-300, 30, 0), s.LoadingCow.transform.localPosition);
     }
 
-    // ---- job 3: emergency stop ----
+    // ---- emergency stop ----
 
     [Fact]
     public void ExigenStopOneShowsMessageAndQuits()
@@ -257,7 +257,7 @@ function Game.Count() return Game.n end
         Assert.True(EngineHost.QuitRequested);
     }
 
-    // ---- job 4: changing maps ----
+    // ---- changing maps ----
 
     [Fact]
     public void MapChangeGoesThroughLoadingAndCallsLuaOnceArrived()
@@ -301,7 +301,7 @@ function Game.Count() return Game.n end
         Assert.Throws<LuaException>(() => arrived.Call());
     }
 
-    // ---- job 5: Sign in with Apple ----
+    // ---- Sign in with Apple ----
 
     static GameObject AppleScene(GameStartUp s)
     {
@@ -386,7 +386,7 @@ function Game.Count() return Game.n end
         Assert.Equal("", LuaCalls());
     }
 
-    // ---- job 6: animation event ----
+    // ---- animation event ----
 
     [Fact]
     public void AnimEventCallsLuaOnceAtRatioOfClip()

@@ -6,7 +6,7 @@ using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: C# calls Lua through Util.CallMethod, Lua functions held by C# as LuaFunction, the XML
+// C# calls Lua through Util.CallMethod, Lua functions held by C# as LuaFunction, the XML
 // wraps and XMLLoad from Lua, and the ad manager, pay source and manager wraps.
 public class LuaBridgeTests : IDisposable
 {
@@ -46,7 +46,7 @@ function PlayerModel.GetADMintegralMsg(kind, state) PlayerModel.msg = kind .. ':
         return LuaTestHost.Start(Main + more);
     }
 
-    // ---- job 1: C# calls Lua ----
+    // ---- C# calls Lua ----
 
     [Fact]
     public void CallMethodReachesLuaWithArgumentsAndReturnsResults()
@@ -100,7 +100,7 @@ function PlayerModel.GetADMintegralMsg(kind, state) PlayerModel.msg = kind .. ':
         Assert.Null(Util.CallMethod("Game", "OnInitOK_WX"));
     }
 
-    // ---- job 2: Lua calls back ----
+    // ---- Lua calls back ----
 
     [Fact]
     public void LuaFunctionRunsWithArgumentsAndNotAfterDispose()
@@ -120,7 +120,7 @@ function PlayerModel.GetADMintegralMsg(kind, state) PlayerModel.msg = kind .. ':
         Assert.Throws<LuaException>(() => callback.Call("code-3"));
     }
 
-    // ---- job 3: the XML wraps and XMLLoad from Lua ----
+    // ---- the XML wraps and XMLLoad from Lua ----
 
     const string XmlLua = @"
 function Game.Buff(node, text)
@@ -202,7 +202,7 @@ end");
         Assert.Equal(new object[] { 2L, 2L }, Util.CallMethod("Game", "Events"));
     }
 
-    // ---- job 4: ad manager, pay source and managers ----
+    // ---- ad manager, pay source and managers ----
 
     [Fact]
     public void LuaDrivesTheAdManagerAndGetsItsErrors()

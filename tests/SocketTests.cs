@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 13: NetTest's buttons over RenvoNor.SocketClientSync, frames from the server reaching Lua
+// NetTest's buttons over RenvoNor.SocketClientSync, frames from the server reaching Lua
 // Network.OnSocket through SocketCommand, and the connection count. Servers are listeners on
 // 127.0.0.1 started here.
 public class SocketTests : IDisposable
@@ -79,7 +79,7 @@ public class SocketTests : IDisposable
         return b.ToBytes();
     }
 
-    // ---- job 1: NetTest ----
+    // ---- NetTest ----
 
     [Fact]
     public void NetTestConnectsThenSendsFramedRandomMessage()
@@ -109,7 +109,7 @@ public class SocketTests : IDisposable
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    // ---- job 2: receiving ----
+    // ---- receiving ----
 
     const string NetworkLua = @"
 Network = { got = {} }
@@ -209,7 +209,7 @@ function Network.Got(i) return Network.got[i][1], Network.got[i][2] end
         Assert.Equal(0L, LuaCount());
     }
 
-    // ---- job 3: the monitor's connection line, with NetTest's client ticked by NetTest ----
+    // ---- the monitor's connection line, with NetTest's client ticked by NetTest ----
 
     [Fact]
     public void SocketPanelReadsConnectedWithOneClientAndDisconnectedAfterClose()

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 11: emoji text, link underline, gradient, non-breaking spaces, sorting, shaders, guide mask
+// Emoji text, link underline, gradient, non-breaking spaces, sorting, shaders, guide mask
 // and the region picker.
 public class UiEffectTests : IDisposable
 {
@@ -51,7 +51,7 @@ function PlayerModel.City() return PlayerModel.city end
         return new Rect(p.x + r.xMin, p.y + r.yMin, r.width, r.height);
     }
 
-    // ---- job 1: emoji text ----
+    // ---- emoji text ----
 
     static EmojiTextManager Emoji(out Text chat, out Texture2D atlas)
     {
@@ -121,7 +121,7 @@ function PlayerModel.City() return PlayerModel.city end
         Assert.Equal(Quad(chat, 4), Area(icons[0]));
     }
 
-    // ---- job 2: link underline ----
+    // ---- link underline ----
 
     [Fact]
     public void LinkUnderlineIsAsWideAsTheText()
@@ -138,7 +138,7 @@ function PlayerModel.City() return PlayerModel.city end
         Assert.Equal(Vector3.down * 5, line.transform.localPosition);
     }
 
-    // ---- job 3: gradient ----
+    // ---- gradient ----
 
     [Fact]
     public void GradientRunsFromBottomToTopColour()
@@ -164,7 +164,7 @@ function PlayerModel.City() return PlayerModel.city end
         }
     }
 
-    // ---- job 4: non-breaking spaces ----
+    // ---- non-breaking spaces ----
 
     [Fact]
     public void SpacesBecomeNonBreakingAtStartAndOnChange()
@@ -179,7 +179,7 @@ function PlayerModel.City() return PlayerModel.city end
         Assert.Equal("New\u00A0\u00A0Farm", text.text);
     }
 
-    // ---- job 5: sorting, shaders, guide mask ----
+    // ---- sorting, shaders, guide mask ----
 
     [Fact]
     public void DepthShaderAndMaskSettingsReachTheirTargets()
@@ -221,7 +221,7 @@ function PlayerModel.City() return PlayerModel.city end
         Assert.Equal(new[] { 11f, 21f, 30f, 40f }, new[] { m.GetFloat("_RadiusStart"), m.GetFloat("_RadiusEnd"), m.GetFloat("_RadiusStart2"), m.GetFloat("_RadiusEnd2") });
     }
 
-    // ---- job 6: region picker ----
+    // ---- region picker ----
 
     static FarmregionPanel Picker()
     {
