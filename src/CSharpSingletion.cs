@@ -8,10 +8,10 @@ public abstract class CSharpSingletion <T> where T :new() {
 	protected CSharpSingletion() { }  
 	public static T Instance {    
 		get {      
-			if (CSharpSingletion<T>.instance == null) {
-				CSharpSingletion<T>.instance = Activator.CreateInstance<T>();
+			if (instance == null) {
+				instance = Activator.CreateInstance<T>();
 			}      
-			return CSharpSingletion<T>.instance;
+			return instance;
 		}   
 	}
 }

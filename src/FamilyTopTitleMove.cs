@@ -7,12 +7,12 @@ public class FamilyTopTitleMove : MonoBehaviour
 	public float add_move_x = 30;
 	void Awake()
 	{
-		restore_pos_x = base.gameObject.transform.localPosition.x;
+		restore_pos_x = gameObject.transform.localPosition.x;
 	}
 
 	public void setMoveX(float _number){ 
 		// The offset is measured from the Awake position, so calls don't add up. For example, 2
 		// always gives +60.
-		base.gameObject.transform.localPosition = new Vector3 ( restore_pos_x + add_move_x * _number,   base.gameObject.transform.localPosition.y, base.gameObject.transform.localPosition.z );
+		gameObject.transform.localPosition = new Vector3 ( restore_pos_x + add_move_x * _number,   gameObject.transform.localPosition.y, gameObject.transform.localPosition.z );
 	}
 }
