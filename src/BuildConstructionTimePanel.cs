@@ -71,7 +71,7 @@ public class BuildConstructionTimePanel : MonoBehaviour
         {
             this.remaining_time = this.finish_time - this.present_time;
             // For example, a total of 100 with 25 remaining gives a fill of 0.75.
-            this.foreground_img.fillAmount = 1 - (float)this.remaining_time / (float)this.total_time;
+            this.foreground_img.fillAmount = 1 - (float)this.remaining_time / this.total_time;
             this.time_text.text = DateTimeUtil.showSurplusTimeString(this.remaining_time);
         }
     }

@@ -17,7 +17,7 @@ public class EffectItemMoveCtrl : MonoBehaviour {
 
     private float Speed = 40;
     private int  addSpeedNumber = 7;
-    private float  Time1 = 0.02f;
+    private float  stepTime = 0.02f;
 
     /// <summary>
     /// The item curves from its current position to _end through a random control point pushed
@@ -28,7 +28,7 @@ public class EffectItemMoveCtrl : MonoBehaviour {
     {
         
         endVer = _end;
-        Time1 = 0.02f;
+        stepTime = 0.02f;
 
         if (Mathf.Abs(endVer.x - transform.position.x)>100)
         {
@@ -77,7 +77,6 @@ public class EffectItemMoveCtrl : MonoBehaviour {
     private void setPointList()
     {
         point = new List<Vector3>();
-        float Point_Number = Speed;
 
         next_id = 1;
 
@@ -85,9 +84,9 @@ public class EffectItemMoveCtrl : MonoBehaviour {
         // last two points both equal endVer and the item stops exactly there.
         for (int i = 1; i < Speed+2; i++)
         {
-            Vector3 p1 = Vector3.Lerp(transform.position, middleVer, i / Point_Number);
-            Vector3 p2 = Vector3.Lerp(middleVer, endVer, i / Point_Number);
-            point.Add(Vector3.Lerp(p1, p2, i / Point_Number));
+            Vector3 p1 = Vector3.Lerp(transform.position, middleVer, i / Speed);
+            Vector3 p2 = Vector3.Lerp(middleVer, endVer, i / Speed);
+            point.Add(Vector3.Lerp(p1, p2, i / Speed));
         }
     }
 
@@ -97,13 +96,13 @@ public class EffectItemMoveCtrl : MonoBehaviour {
         {
             Timer += Time.deltaTime;
 
-            if (Timer > Time1)
+            if (Timer > stepTime)
             {
                 Timer = 0;
 
                 // Each step places the item 2% along one segment, and a step needs more than 0.02
                 // s to pass. At 60 fps the 40 steps take about 1.3 s, then the object deactivates.
-                transform.position = Vector3.Lerp(point[next_id-1],point[next_id],Time1);
+                transform.position = Vector3.Lerp(point[next_id-1],point[next_id],stepTime);
                 next_id++;
                 if (next_id >= point.Count)
                 {

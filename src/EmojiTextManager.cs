@@ -87,16 +87,16 @@ public class EmojiTextManager : MonoBehaviour
         int tagCounter = 0;
         foreach (Match match in regex.Matches(inputString))
         {
-            string tmpEmoji = match.Value.ToString();
+            string tmpEmoji = match.Value;
             // A tag missing from map 0 stays as typed and gets no icon.
             Rect atlasRect;
             if (!dataMap.TryGetValue(tmpEmoji, out atlasRect)) continue;
             // Position in the replaced string, where each known tag has shrunk to one character.
             // Example "a{12}b{3}": first tag at 1-0+0=1, second at 6-4+1=3, matching "a_b_".
-            int pos3 = match.Index - tagLength + tagCounter;
+            int pos = match.Index - tagLength + tagCounter;
             tagLength += tmpEmoji.Length;
             tagCounter++;
-            replaceEmojiList.Add(new EmojiItem(pos3, tmpEmoji, atlasRect));
+            replaceEmojiList.Add(new EmojiItem(pos, tmpEmoji, atlasRect));
         }
 
         string emStr = emSpace.ToString();
@@ -158,11 +158,9 @@ public class EmojiTextManager : MonoBehaviour
         XmlNode cfgRoot = LuaHelper.GetResManager().LoadXmlStr("QQIconXml");
         foreach (XmlElement itemElement in cfgRoot)
         {
-            string tmpStr = string.Empty;
-
             // Type is fixed at 0, the only map the text code reads. A tag containing '|' would
             // shift the fields when split.
-            tmpStr = itemElement["textTag"].InnerText + "|" + itemElement["rectX"].InnerText + "|" + itemElement["rectY"].InnerText + "|" + itemElement["rectWidth"].InnerText + "|" + itemElement["rectHeight"].InnerText + "|0";
+            string tmpStr = itemElement["textTag"].InnerText + "|" + itemElement["rectX"].InnerText + "|" + itemElement["rectY"].InnerText + "|" + itemElement["rectWidth"].InnerText + "|" + itemElement["rectHeight"].InnerText + "|0";
             // Goes through m_instance, the component whose Awake ran last, which may not be this
             // one.
             m_instance.ParseNormalIcon(tmpStr);

@@ -74,9 +74,9 @@ public class MintegralADManager : MonoBehaviour
             MintegralManager.onRewardedVideoClickedEvent -= onRewardedVideoClickedEvent;
             MintegralManager.onRewardedVideoClosedEvent -= onRewardedVideoClosedEvent;
 
-            for (int i = 0; i < _adUnitDict.Length; i++)
+            for (int i = 0; i < _adUnitArray.Length; i++)
             {
-                Mintegral.cleanAllVideoFileCache(_adUnitDict[i]);
+                Mintegral.cleanAllVideoFileCache(_adUnitArray[i]);
             }
             readaheadADdata = null;
         }
@@ -94,7 +94,7 @@ public class MintegralADManager : MonoBehaviour
         return (adUnitArray == null || adUnitArray.Length == 0);
     }
 
-    private string[] _adUnitDict = { "85912" };
+    private string[] _adUnitArray = { "85912" };
 
     private string playerADName = string.Empty;
 
@@ -139,13 +139,13 @@ public class MintegralADManager : MonoBehaviour
 )
         {
             mtgLog("initAllAds");
-            Mintegral.loadRewardedVideoPluginsForAdUnits(_adUnitDict);
+            Mintegral.loadRewardedVideoPluginsForAdUnits(_adUnitArray);
             if (readaheadADdata == null)
             {
                 readaheadADdata = new Dictionary<string, bool>();
-                for (int i = 0; i < _adUnitDict.Length; i++)
+                for (int i = 0; i < _adUnitArray.Length; i++)
                 {
-                    readaheadADdata.Add(_adUnitDict[i], false);
+                    readaheadADdata.Add(_adUnitArray[i], false);
                 }
             }
         }
@@ -248,7 +248,7 @@ public class MintegralADManager : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(playerADName))
         {
-            readahead_name = playerADName + string.Empty;
+            readahead_name = playerADName;
             playerADName = string.Empty;
             readaheadADdata[readahead_name] = false;
             Mintegral.requestRewardedVideo(readahead_name);

@@ -296,10 +296,6 @@ public class SignWithApple : MonoBehaviour
             if ((appleUserId != null) && (appleIdCredential.AuthorizationCode != null)
 	            && (appleIdCredential.IdentityToken != null))
             {
-                if (appleIdCredential.FullName != null)
-                {
-                    string name = appleIdCredential.FullName.ToLocalizedString();
-                }
                 // The identity token is a JWT, made only of ASCII characters, so ASCII decoding
                 // gives the token string. The Lua function SignWithApple in module Game receives
                 // it together with the user ID.

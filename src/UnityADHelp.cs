@@ -28,8 +28,7 @@ public class UnityADHelp : MonoBehaviour
     public void initUnityAds()
     {
 
-        string gameID = null;
-        gameID = androidGameID;
+        string gameID = androidGameID;
 
         if (Monetization.isSupported)
         {
