@@ -28,7 +28,7 @@ public class FarmLandBase : MonoBehaviour {
 	public GameObject CanSteal_go;
 	public SpriteRenderer foreground_renderer_go;
 	public GameObject land_lock_go;
-	bool select_id=false;
+	bool is_selected=false;
 
 	int cfg_protectSec_time=0;
 
@@ -138,16 +138,16 @@ public class FarmLandBase : MonoBehaviour {
 	//select land
 	public void OnSelectLand(){
 		// The flag keeps the -100 and +100 z shifts paired, so the sprite returns to its depth.
-		if(!select_id){
-			select_id=true;
+		if(!is_selected){
+			is_selected=true;
 			land_renderer_go.transform.localPosition=new Vector3(land_renderer_go.transform.localPosition.x,land_renderer_go.transform.localPosition.y,land_renderer_go.transform.localPosition.z-100);
 			foreground_renderer_go.gameObject.SetActive(true);
 		}
 	}
 	//unselect land
 	public void OnUnSelectLand(){
-		if(select_id){
-			select_id=false;
+		if(is_selected){
+			is_selected=false;
 			land_renderer_go.transform.localPosition=new Vector3(land_renderer_go.transform.localPosition.x,land_renderer_go.transform.localPosition.y,land_renderer_go.transform.localPosition.z+100);
 			foreground_renderer_go.gameObject.SetActive(false);
 		}

@@ -40,12 +40,12 @@ public class LinkButton : MonoBehaviour
         rt.localPosition = Vector3.down*5;
 
         go.text = "_";
-        float wtp = go.preferredWidth;
-        float wto = text.preferredWidth;
+        float underscoreWidth = go.preferredWidth;
+        float textWidth = text.preferredWidth;
         // Underscore count is round(text width / one underscore width), e.g. 100/9 gives 11. At
         // least one underscore always stays.
-        int n = (int) Mathf.Round(wto/wtp);
-        for (int n2 = 1; n2 < n; n2++)
+        int n = (int) Mathf.Round(textWidth/underscoreWidth);
+        for (int i = 1; i < n; i++)
         {
             go.text += "_";
         }

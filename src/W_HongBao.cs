@@ -82,13 +82,13 @@ public class W_HongBao : MonoBehaviour
             fb.transform.localPosition = new Vector3(0, 0, 0);
 
             // Integer overloads, so the angle is 0–359 and the radius is 150–249 local units.
-            float HH = Random.Range(0, 360);
-            float w = Random.Range(150, 250);
-            float r1 = Mathf.Cos(HH / 180 * Mathf.PI) * w;
-            float r2 = Mathf.Sin(HH / 180 * Mathf.PI) * w;
+            float angle = Random.Range(0, 360);
+            float radius = Random.Range(150, 250);
+            float x = Mathf.Cos(angle / 180 * Mathf.PI) * radius;
+            float y = Mathf.Sin(angle / 180 * Mathf.PI) * radius;
 
             // Start delays spread over 0–0.5s stagger the burst.
-            onCreateTw(fb, new Vector3(r1, r2), _hbTarget.transform.localPosition, Random.Range(0, 0.5f));
+            onCreateTw(fb, new Vector3(x, y), _hbTarget.transform.localPosition, Random.Range(0, 0.5f));
         }
     }
 

@@ -97,11 +97,11 @@ public class W_MoveGoTo : MonoBehaviour
         // Eases 0→1 so the icon speeds up toward the target.
         _t =DOTween.To(() => index, (n) => { index = n; }, 1, 1.5f).SetEase(Ease.InCubic);
 
-        float xx = 1.2f;
-        float yy = 0.9f;
-        _target.transform.DOScale(new Vector3(xx, xx, xx), 0.5f).SetEase(Ease.InCubic);
+        float growScale = 1.2f;
+        float shrinkScale = 0.9f;
+        _target.transform.DOScale(new Vector3(growScale, growScale, growScale), 0.5f).SetEase(Ease.InCubic);
         // 0.5s plus 1s matches the 1.5s path.
-        _target.transform.DOScale(new Vector3(yy, yy, yy), 1).SetDelay(0.5f).SetEase(Ease.InCubic);
+        _target.transform.DOScale(new Vector3(shrinkScale, shrinkScale, shrinkScale), 1).SetDelay(0.5f).SetEase(Ease.InCubic);
 
         _t.OnUpdate(() => {
             UpdateTween(index);
@@ -115,7 +115,7 @@ public class W_MoveGoTo : MonoBehaviour
 
     void UpdateTween(float num)
     {
-        Vector3 v3 = CalculateCubicBezierPoint(num, _goPos, _gotoPos, _toPos);
+        Vector3 v3 = CalculateQuadraticBezierPoint(num, _goPos, _gotoPos, _toPos);
         _target.transform.position = v3;
     }
 
@@ -134,7 +134,7 @@ public class W_MoveGoTo : MonoBehaviour
     /// <summary>
     /// Evaluates u²·p0 + 2ut·p1 + t²·p2. With the points above, t=0.5 gives (60,65).
     /// </summary>
-    static Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    static Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         float u = 1 - t;
         float tt = t * t;

@@ -255,11 +255,11 @@ namespace LuaFramework
             try
             {
 
-                using AndroidJavaClass up1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                using AndroidJavaObject currentActivity1 = up1.GetStatic<AndroidJavaObject>("currentActivity");
+                using AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                using AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
                 // Returns whatever the Java method reports; any exception is logged and 1024 is
                 // returned instead.
-                return currentActivity1.CallStatic<long>("GetFreeDiskSpace");
+                return currentActivity.CallStatic<long>("GetFreeDiskSpace");
             }
             catch (Exception E)
             {
