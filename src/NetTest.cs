@@ -46,8 +46,7 @@ public class NetTest : MonoBehaviour
         GUILayout.BeginHorizontal();
         if (GUILayout.Button("connect", GUILayout.Height(300), GUILayout.Width(300)))
         {
-            // Port is passed literally rather than AppConst.SocketPort; both are 2012 here.
-            mSocketClient.SendConnect(AppConst.SocketAddress, 2012);
+            mSocketClient.SendConnect(AppConst.SocketAddress, AppConst.SocketPort);
 
             bready = true;
             // Reconnecting resets the id counter, so package ids restart at 1.
