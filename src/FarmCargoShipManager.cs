@@ -80,9 +80,9 @@ public class FarmCargoShipManager : MonoBehaviour
     }
 
     /// <summary>
-    /// States 0 and 3 park the ship at path point 0 (0%2 and 3%2 give 0 and 1), 1 starts at point 0
-    /// heading to point 1, 2 starts at point 2 heading to point 0; any other value changes nothing
-    /// but stateType.
+    /// State 0 parks the ship swaying at path point 0 and state 3 parks it still at point 1 (0%2 and
+    /// 3%2 give 0 and 1), 1 starts at point 0 heading to point 1, 2 starts at point 2 heading to
+    /// point 0; any other value changes nothing but stateType.
     /// </summary>
     public void setMoveCargoShip(int _type) {
         stateType = _type;
