@@ -37,10 +37,7 @@ namespace UnityEngine.Events
             foreach (var p in m_Persistent.ToArray())
             {
                 if (!p.Key) continue;
-                MethodInfo m = null;
-                for (Type k = p.Key.GetType(); k != null && m == null; k = k.BaseType)
-                    foreach (MethodInfo mi in k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (mi.Name == p.Value && mi.GetParameters().Length == args.Length) { m = mi; break; }
+                MethodInfo m = EngineHost.FindMethod(p.Key.GetType(), p.Value, args.Length);
                 if (m == null) { Debug.LogError("Missing method " + p.Value + " on " + p.Key.GetType().Name); continue; }
                 try { m.Invoke(p.Key, args); }
                 catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }

@@ -136,10 +136,7 @@ namespace UnityEngine
             bool received = false;
             foreach (MonoBehaviour mb in gameObject.GetComponents<MonoBehaviour>())
             {
-                MethodInfo m = null;
-                for (Type k = mb.GetType(); m == null && k != null && k != typeof(MonoBehaviour); k = k.BaseType)
-                    foreach (MethodInfo mi in k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (mi.Name == e.functionName && mi.GetParameters().Length <= 1) { m = mi; break; }
+                MethodInfo m = EngineHost.FindMethod(mb.GetType(), e.functionName, 0) ?? EngineHost.FindMethod(mb.GetType(), e.functionName, 1);
                 if (m == null) continue;
                 received = true;
                 ParameterInfo[] ps = m.GetParameters();

@@ -138,17 +138,13 @@ namespace UnityEngine
             foreach (Component c in m_Components.ToArray())
             {
                 if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
-                for (Type k = c.GetType(); k != null && k != typeof(MonoBehaviour); k = k.BaseType)
-                {
-                    MethodInfo m = null;
-                    foreach (MethodInfo mi in k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (mi.Name == methodName && mi.GetParameters().Length <= 1 && (m == null || mi.GetParameters().Length == (value == null ? 0 : 1))) m = mi;
-                    if (m == null) continue;
-                    received = true;
-                    object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-                    EngineHost.Call(c, m, args);
-                    break;
-                }
+                // The overload that fits the value is preferred, then the other one.
+                int wanted = value == null ? 0 : 1;
+                MethodInfo m = EngineHost.FindMethod(c.GetType(), methodName, wanted) ?? EngineHost.FindMethod(c.GetType(), methodName, 1 - wanted);
+                if (m == null) continue;
+                received = true;
+                object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
+                EngineHost.Call(c, m, args);
             }
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
